@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class OpenUrlOnButtonClick: MonoBehaviour {
+    public string appleId;
+    public string androidURL;
+
+    void OnClick() {
+		Application.OpenURL("https://play.google.com/store/apps/details?id="+androidURL);
+        }
+}
