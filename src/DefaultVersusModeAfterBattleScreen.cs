@@ -260,7 +260,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 
 				} 
 					
-				instruction.text = "Level "+GameConstants.MapLevelNo+" cleared";
+				instruction.text = "Level "+GameConstants.RankMapLevelNo+" cleared";
 
 				WatchWonDialogue.SetActive (true);
 
@@ -271,7 +271,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 
 			} else {
 
-				instruction.text = "Level "+GameConstants.MapLevelNo+" failed";
+				instruction.text = "Level "+GameConstants.RankMapLevelNo+" failed";
 				Debug.Log ("level is failedddddddddddddd.....");
 				instruction.gameObject.transform.parent.GetChild(0).gameObject.SetActive (false); 
 				mainMenuButton.SetActive (true);
@@ -400,27 +400,27 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
             Debug.Log("level unlocked is " + GameConstants.getUnlockedItems(GameConstants.NestedgameMode));
 
 
-            if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1) == 8)
+            if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1) == 8 && GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1)
             {
                 Debug.Log("level unlocked is " + GameConstants.getUnlockedItems(GameConstants.NestedgameMode));
                 Congrats.text = "Congratulations! You have completed the North America.";
             }
-            else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL2) == 8)
+            else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL2) == 8 && GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL2)
             {
                 Debug.Log("level unlocked is " + GameConstants.getUnlockedItems(GameConstants.NestedgameMode));
                 Congrats.text = "Congratulations! You have completed the Europe.";
             }
-            else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL3) == 8)
+            else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL3) == 8 && GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL3)
             {
                 Debug.Log("level unlocked is " + GameConstants.getUnlockedItems(GameConstants.NestedgameMode));
                 Congrats.text = "Congratulations! You have completed the Asia.";
             }
-            else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL4) == 8)
+            else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL4) == 8 && GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL4)
             {
                 Debug.Log("level unlocked is " + GameConstants.getUnlockedItems(GameConstants.NestedgameMode));
                 Congrats.text = "Congratulations! You have completed the Australia.";
             }
-            else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL5) == 8)
+            else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL5) == 8 && GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL5)
             {
                 Debug.Log("level unlocked is " + GameConstants.getUnlockedItems(GameConstants.NestedgameMode));
                 Congrats.text = "Congratulations! You have completed the All Continents.";

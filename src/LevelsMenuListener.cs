@@ -316,6 +316,7 @@ public class LevelsMenuListener : MonoBehaviour {
     }
 
 	public void VideoButtonClick(){
+		GameConstants.LevelUnlockButton = true;
 		GameObject uiScreen = Instantiate(Resources.Load("SubMenus/UnlockLevelDialog")) as GameObject;
 	}
 

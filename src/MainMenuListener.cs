@@ -47,6 +47,7 @@ public class MainMenuListener : MonoBehaviour {
 	{
         // Stage 2 hides the tutorial. Stage 3 also moves the tournament button back to
         // MainButtons. Stage 1 is handled near the end of Start.
+        if (!PlayerPrefs.HasKey("FirstPlay")) PlayerPrefs.SetInt("FirstPlay", 1);
         if(PlayerPrefs.GetInt("FirstPlay") == 2)
         {
             PointArrow.enabled = false;

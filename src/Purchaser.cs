@@ -33,6 +33,28 @@ public class Purchaser: MonoBehaviour, IStoreListener
 
 	public void InitializePurchasing()
 	{
+		// If we have already connected to Purchasing ...
+		if (IsInitialized())
+		{
+			// ... we are done here.
+			return;
+		}
+
+		// Create a builder, first passing in a suite of Unity provided stores.
+		var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+
+		// Add the coin packs as consumables and the other products as non-consumables.
+		for (int i = 0; i < IAPGameConstants.consumableIAPKeys.Length; i++)
+		{
+			builder.AddProduct(IAPGameConstants.consumableIAPKeys[i], ProductType.Consumable);
+		}
+		builder.AddProduct(IAPGameConstants.noAdsKey, ProductType.NonConsumable);
+		builder.AddProduct(IAPGameConstants.unlockAllCharacters, ProductType.NonConsumable);
+		builder.AddProduct(IAPGameConstants.unlockAllModes, ProductType.NonConsumable);
+
+		// Kick off the remainder of the set-up with an asynchrounous call, passing the configuration 
+		// and this class' instance. Expect a response either in OnInitialized or OnInitializeFailed.
+		UnityPurchasing.Initialize(this, builder);
     }
 
     /// <summary>
@@ -47,6 +69,20 @@ public class Purchaser: MonoBehaviour, IStoreListener
     // This is used if restore purchases is pressed
 	public void RestorePurchases()
 	{ 
+		// If Purchasing has not yet been set up ...
+		if (!IsInitialized())
+		{
+			// ... report the situation and stop restoring. Consider either waiting longer, or retrying initialization.
+			Debug.Log("RestorePurchases FAIL. Not initialized.");
+			return;
+		}
+
+		// Fetch the store-specific subsystem and begin the asynchronous restore; the result comes back
+		// through the Action<bool> below, and each restored product through ProcessPurchase.
+		var apple = m_StoreExtensionProvider.GetExtension<IAppleExtensions>();
+		apple.RestoreTransactions((result) => {
+			Debug.Log("RestorePurchases continuing: " + result + ". If no further messages, no purchases available to restore.");
+		});
 	}
 
 	//
@@ -55,33 +91,97 @@ public class Purchaser: MonoBehaviour, IStoreListener
 
 	public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
 	{
+		// Purchasing has succeeded initializing. Collect our Purchasing references.
+		Debug.Log("OnInitialized: PASS");
+		m_StoreController = controller;
+		m_StoreExtensionProvider = extensions;
 	}
 
 	public void OnInitializeFailed(InitializationFailureReason error)
 	{
+		// Purchasing set-up has not succeeded. Check error for reason. Consider sharing this reason with the user.
+		Debug.Log("OnInitializeFailed InitializationFailureReason:" + error);
 	}
 	
 	
 	public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
 	{
-		// The default value of this enum is Complete. The store treats every purchase as finished.
-		return new PurchaseProcessingResult();
+		string id = args.purchasedProduct.definition.id;
+		Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", id));
+
+		// A coin pack adds the coins its key names, e.g. "soccer2015.500coins" adds 500.
+		int[] coins = { 100, 200, 500, 1000 };
+		for (int i = 0; i < IAPGameConstants.consumableIAPKeys.Length; i++)
+		{
+			if (id == IAPGameConstants.consumableIAPKeys[i])
+			{
+				GameConstants.updateCoins(GameConstants.getCoins() + coins[i]);
+				if (GameObject.FindGameObjectWithTag("Header") != null)
+				{
+					GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().updateCoins();
+				}
+			}
+		}
+
+		if (id == IAPGameConstants.noAdsKey)
+		{
+			GameConstants.setDisplayAds(false);
+			if (GameObject.FindGameObjectWithTag("UI") != null)
+			{
+				GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();
+			}
+		}
+		else if (id == IAPGameConstants.unlockAllCharacters)
+		{
+			if (UserProfileData.Share != null)
+			{
+				UserProfileData.Share.UnlockAllCharactersInApp();
+			}
+			else
+			{
+				for (int i = 0; i < 12; i++)
+				{
+					GameConstants.unlockItem("Player" + (i + 27));
+				}
+				PlayerPrefs.SetInt("UnlockAllCharBtn_KEY", 0);
+				PlayerPrefs.Save();
+			}
+		}
+		else if (id == IAPGameConstants.unlockAllModes)
+		{
+			if (GameModeListener.Share != null)
+			{
+				GameModeListener.Share.UnlockAllModes();
+			}
+			else
+			{
+				GameConstants.unlockItem("knockoutunlock");
+			}
+			GameConstants.setDisplayUnlockMode(false);
+		}
+
+		// Return a flag indicating the purchase has been completely received.
+		return PurchaseProcessingResult.Complete;
 	}
 	
 
 	public void BuyIAPCoins(string key)
 	{
+		BuyProductID(key);
 	}
 
 	public void BuyIAPNoAds(string key)
 	{
+		BuyProductID(key);
 	}
 
 	public void BuyIAPUnlockCharacters(string key)
 	{
+		BuyProductID(key);
 	}
 	public void BuyIAPUnlockLevels(string key)
 	{
+		BuyProductID(key);
 	}
 
 	/// <summary>
@@ -122,5 +222,7 @@ public class Purchaser: MonoBehaviour, IStoreListener
 
 	public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
 	{
+		// A product purchase attempt did not succeed. Check failureReason for more detail.
+		Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.id, failureReason));
 	}
 }

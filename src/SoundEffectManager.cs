@@ -88,6 +88,10 @@ public class SoundEffectManager : MonoBehaviour {
 
     public void playPlayerDeathSound()
     {
+        if (ControllerScript.isSoundOn())
+        {
+            GetComponent<AudioSource>().PlayOneShot(deathSoundClip[Random.Range(0, deathSoundClip.Length)]);
+        }
     }
 		
     void playCrowdCheeringSound()

@@ -350,7 +350,7 @@ public class UserProfileData : MonoBehaviour
         this.Player.transform.localScale = new Vector3(1000, 1000, 1000);
 		Animator anim = this.Player.GetComponent<Animator>();
 		anim.runtimeAnimatorController = Resources.Load("Players/Dragon") as RuntimeAnimatorController;
-		anim.SetFloat("Blend", this.buttonNumber);
+		anim.SetFloat("Blend", this.buttonNumber - 1);
 		anim.Play("PlayAction");
 
         DummyButtonColor = buttonClicked.transform.parent.gameObject;

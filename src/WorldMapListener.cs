@@ -92,7 +92,7 @@ public class WorldMapListener : MonoBehaviour
         }
         if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL2) >= 7)
         {
-            if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1) == 7 && GameConstants.getCurrentItem("ContinentLevel") == 1)
+            if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL2) == 7 && GameConstants.getCurrentItem("ContinentLevel") == 1)
             {
                 CongratsEurope.SetActive(true); GameConstants.saveCurrentItem("ContinentLevel", 2);
             }
@@ -112,7 +112,7 @@ public class WorldMapListener : MonoBehaviour
         }
         if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL3) >= 7)
         {
-            if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1) == 7 && GameConstants.getCurrentItem("ContinentLevel") == 2)
+            if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL3) == 7 && GameConstants.getCurrentItem("ContinentLevel") == 2)
             {
                 CongratsAsia.SetActive(true); GameConstants.saveCurrentItem("ContinentLevel", 3);
             }
@@ -133,7 +133,7 @@ public class WorldMapListener : MonoBehaviour
         if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL4) >= 7)
         {
 
-            if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1) == 7 && GameConstants.getCurrentItem("ContinentLevel") == 3)
+            if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL4) == 7 && GameConstants.getCurrentItem("ContinentLevel") == 3)
             {
                 CongratsAustralia.SetActive(true); GameConstants.saveCurrentItem("ContinentLevel", 4);
             }

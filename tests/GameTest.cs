@@ -1,0 +1,85 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: empty PlayerPrefs in a temporary file, the engine and the game's statics
+/// as at launch, and the start scene from the start's builder (without the main menu unless
+/// asked for).
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    static List<(FieldInfo field, object value)> launchStatics;
+    readonly string prefsPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
+    protected readonly StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    protected GameTest() : this(false) { }
+
+    protected GameTest(bool openMainMenu)
+    {
+        Environment.SetEnvironmentVariable("GAME_PREFS_PATH", prefsPath);
+        StandIn.Reset();
+        RestoreStatics();
+        Console.SetOut(output);
+        StartScene.Install(openMainMenu);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        StandIn.Reset();
+        File.Delete(prefsPath);
+    }
+
+    /// <summary>The game keeps state in statics: every test starts from their values at launch.</summary>
+    static void RestoreStatics()
+    {
+        IEnumerable<FieldInfo> fields = new[] { typeof(MainMenuListener).Assembly, typeof(GameObject).Assembly }
+            .SelectMany(assembly => assembly.GetTypes())
+            .Where(type => !type.IsGenericTypeDefinition)
+            .SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            .Where(field => !field.IsLiteral && !field.IsInitOnly);
+        if (launchStatics == null)
+            launchStatics = fields.Select(field => (field, Copy(field.GetValue(null)))).ToList();
+        foreach ((FieldInfo field, object value) in launchStatics)
+            field.SetValue(null, Copy(value));
+    }
+
+    static object Copy(object value)
+    {
+        return value is Array array ? array.Clone() : value;
+    }
+
+    /// <summary>Builds a screen the way its prefab would: the listener, placeholders for its fields, then Awake.</summary>
+    protected static T Open<T>(Action<T> setup = null, int arrayLength = 0) where T : MonoBehaviour
+    {
+        GameObject root = new GameObject(typeof(T).Name);
+        root.SetActive(false);
+        T screen = Placeholders.Fill(root.AddComponent<T>(), arrayLength);
+        setup?.Invoke(screen);
+        root.SetActive(true);
+        return screen;
+    }
+
+    /// <summary>Places a prefab for the game's own Instantiate(Resources.Load(path)).</summary>
+    protected static T Prefab<T>(string path, Action<T> setup = null, int arrayLength = 0) where T : MonoBehaviour
+    {
+        GameObject root = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+        StandIn.SetAsset(path, root);
+        T screen = Placeholders.Fill(root.AddComponent<T>(), arrayLength);
+        setup?.Invoke(screen);
+        return screen;
+    }
+
+    protected static void Run(float seconds = 1f) => StandIn.Run(seconds);
+
+    protected static GameObject Live(string name) => GameObject.Find(name);
+}
