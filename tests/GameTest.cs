@@ -3,6 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -35,6 +39,8 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        HttpClient.DefaultProxy = launchProxy;
+        server?.Stop();
         StandIn.Reset();
         File.Delete(prefsPath);
     }
@@ -80,6 +86,39 @@ public abstract class GameTest : IDisposable
     }
 
     protected static void Run(float seconds = 1f) => StandIn.Run(seconds);
+
+    static readonly IWebProxy launchProxy = HttpClient.DefaultProxy;
+    TcpListener server;
+
+    /// <summary>Online: every request (WWW goes through the proxy) is answered 200 by a listener on 127.0.0.1.</summary>
+    protected void Online()
+    {
+        server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+        TcpListener listening = server;
+        Task.Run(async () =>
+        {
+            while (true)
+            {
+                using TcpClient client = await listening.AcceptTcpClientAsync();
+                NetworkStream stream = client.GetStream();
+                await stream.ReadAsync(new byte[4096]);
+                byte[] answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
+                await stream.WriteAsync(answer);
+            }
+        });
+    }
+
+    /// <summary>Offline: the proxy on 127.0.0.1 refuses every connection.</summary>
+    protected static void Offline()
+    {
+        TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+    }
 
     protected static GameObject Live(string name) => GameObject.Find(name);
 }

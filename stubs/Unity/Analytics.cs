@@ -3,6 +3,7 @@
 // imports but does not use.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine.Analytics
@@ -16,7 +17,7 @@ namespace UnityEngine.Analytics
         public static AnalyticsResult CustomEvent(string customEventName) => CustomEvent(customEventName, null);
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
-            string e = eventData == null ? customEventName : customEventName + " {" + string.Join(",", eventData.Select(p => p.Key + "=" + p.Value)) + "}";
+            string e = eventData == null ? customEventName : customEventName + " {" + string.Join(",", eventData.Select(p => p.Key + "=" + Convert.ToString(p.Value, CultureInfo.InvariantCulture))) + "}";
             Console.WriteLine("Analytics: " + e);
             Events.Add(e);
             return AnalyticsResult.Ok;

@@ -131,8 +131,8 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the method on every MonoBehaviour of the object, whatever its access.</summary>
-        public void SendMessage(string methodName) => StandIn.Send(this, methodName, null, false);
-        public void SendMessage(string methodName, object value) => StandIn.Send(this, methodName, value, true);
+        public void SendMessage(string methodName) => StandIn.Send(this, methodName, null);
+        public void SendMessage(string methodName, object value) => StandIn.Send(this, methodName, value);
 
         public static GameObject Find(string name) => LiveActive().FirstOrDefault(g => g.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => LiveActive().FirstOrDefault(g => g.tag == tag);

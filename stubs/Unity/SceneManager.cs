@@ -17,7 +17,7 @@ namespace UnityEngine.SceneManagement
             return new Scene { name = i < StandIn.scenes.Count ? StandIn.scenes[i].name : "", buildIndex = i };
         }
 
-        public static void LoadScene(int sceneBuildIndex) => StandIn.LoadScene(sceneBuildIndex);
-        public static void LoadScene(string sceneName) => StandIn.LoadScene(StandIn.scenes.FindIndex(s => s.name == sceneName));
+        public static void LoadScene(int sceneBuildIndex) => StandIn.LoadScene(sceneBuildIndex, sceneBuildIndex.ToString());
+        public static void LoadScene(string sceneName) => StandIn.LoadScene(StandIn.scenes.FindIndex(s => s.name == sceneName), sceneName);
     }
 }

@@ -201,7 +201,11 @@ namespace UnityEngine
                 foreach (var c in tree[i].components.ToArray())
                 {
                     if (now && !c.awoken) Wake(c);
-                    else if (c is MonoBehaviour b && b.enabled && b.awoken) { if (!now) StopCoroutines(b, null); Message(b, now ? "OnEnable" : "OnDisable"); }
+                    else if (c is MonoBehaviour b && b.awoken)
+                    {
+                        if (!now) StopCoroutines(b, null);
+                        if (b.enabled) Message(b, now ? "OnEnable" : "OnDisable");
+                    }
                 }
             }
         }
@@ -211,7 +215,7 @@ namespace UnityEngine
             if (b is MonoBehaviour m && m.awoken && b.gameObject.Live && b.gameObject.activeInHierarchy) Message(m, b.enabled ? "OnEnable" : "OnDisable");
         }
 
-        internal static void Send(GameObject go, string name, object value, bool withArg)
+        internal static void Send(GameObject go, string name, object value)
         {
             if (!go.activeInHierarchy) return;
             bool received = false;
@@ -430,11 +434,11 @@ namespace UnityEngine
             return placeholders[key] = made;
         }
 
-        internal static void LoadScene(int index)
+        internal static void LoadScene(int index, string label)
         {
             if (index < 0 || index >= scenes.Count)
             {
-                Debug.LogError("Scene " + index + " couldn't be loaded because it has not been added to the build settings");
+                Debug.LogError("Scene '" + label + "' couldn't be loaded because it has not been added to the build settings");
                 return;
             }
             foreach (var g in objects.ToArray()) if (g.Live && g.transform.parent == null && !g.keep) DestroyNow(g);
