@@ -39,6 +39,7 @@ public static class StartScene
                 fighter.moves[0].attackMoves[m] = new MoveInfo();
             roster[i] = fighter;
         }
+        UFE.config = new GlobalInfo();
         UFE.config.characters = roster;
         for (int i = 1; i <= 12; i++)
         {

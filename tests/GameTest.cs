@@ -45,23 +45,46 @@ public abstract class GameTest : IDisposable
         File.Delete(prefsPath);
     }
 
-    /// <summary>The game keeps state in statics: every test starts from their values at launch.</summary>
+    /// <summary>The game and the stand-ins keep state in statics: every test starts from their
+    /// values at launch (arrays copied, lists and dictionaries refilled).</summary>
     static void RestoreStatics()
     {
         IEnumerable<FieldInfo> fields = new[] { typeof(MainMenuListener).Assembly, typeof(GameObject).Assembly }
             .SelectMany(assembly => assembly.GetTypes())
             .Where(type => !type.IsGenericTypeDefinition)
             .SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            .Where(field => !field.IsLiteral && !field.IsInitOnly);
+            .Where(field => !field.IsLiteral);
         if (launchStatics == null)
             launchStatics = fields.Select(field => (field, Copy(field.GetValue(null)))).ToList();
         foreach ((FieldInfo field, object value) in launchStatics)
-            field.SetValue(null, Copy(value));
+        {
+            object current = field.GetValue(null);
+            if (current is IList list && value is ArrayList items && !(current is Array))
+            {
+                list.Clear();
+                foreach (object item in items)
+                    list.Add(item);
+            }
+            else if (current is IDictionary map && value is Hashtable entries)
+            {
+                map.Clear();
+                foreach (DictionaryEntry entry in entries)
+                    map.Add(entry.Key, entry.Value);
+            }
+            else if (!field.IsInitOnly && !(value is ArrayList) && !(value is Hashtable))
+                field.SetValue(null, Copy(value));
+        }
     }
 
     static object Copy(object value)
     {
-        return value is Array array ? array.Clone() : value;
+        if (value is Array array)
+            return array.Clone();
+        if (value is IList list)
+            return new ArrayList(list);
+        if (value is IDictionary map)
+            return new Hashtable(map);
+        return value;
     }
 
     /// <summary>Builds a screen the way its prefab would: the listener, placeholders for its fields, then Awake.</summary>

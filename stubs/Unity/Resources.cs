@@ -3,12 +3,11 @@
 // not in the live scene) named after the path's last part, or a new blank object of the asked type.
 using System;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Resources
 {
-    public static class Resources
-    {
-        public static Object Load(string path) => StandIn.Load(path, typeof(Object));
-        public static Object Load(string path, Type systemTypeInstance) => StandIn.Load(path, systemTypeInstance);
-        public static T Load<T>(string path) where T : Object => (T)StandIn.Load(path, typeof(T));
-    }
+    public static Object Load(string path) => StandIn.Load(path, typeof(Object));
+    public static Object Load(string path, Type systemTypeInstance) => StandIn.Load(path, systemTypeInstance);
+    public static T Load<T>(string path) where T : Object => (T)StandIn.Load(path, typeof(T));
 }
