@@ -13,7 +13,7 @@ public static class Time
     public static float deltaTime { get; internal set; }
     public static float fixedDeltaTime { get; set; } = 0.02f;
     public static float timeScale { get; set; } = 1;
-    }
+}
 
 public enum KeyCode { None = 0, Escape = 27 }
 
