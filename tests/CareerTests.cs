@@ -258,6 +258,16 @@ public class CareerTests : GameTest
         Assert.NotNull(Live("ComboSelectionMenu(Clone)"));
         Assert.False(levels);
         levels = Levels();
+        levels.CurrentbuttonClicked = 4;
+        levels.UnlockItem();
+        Assert.Equal(4, GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1));
+        levels.nextMatchButtonClicked();
+        Run(0.1f);
+        Assert.NotNull(GameObject.FindGameObjectWithTag("Player1"));
+        Assert.NotNull(GameObject.FindGameObjectWithTag("Player2"));
+        Assert.NotNull(Live("WarmUpPlayersMenu(Clone)"));
+        Assert.False(levels);
+        levels = Levels();
         levels.Back();
         Run(0.1f);
         Assert.NotNull(Live("WorldMapMenu(Clone)"));
@@ -344,7 +354,7 @@ public class CareerTests : GameTest
     [Fact]
     public void J15_UnlockACombo()
     {
-        ComboShowListener show = Prefab<ComboShowListener>("Menus/ComboShow", null, 6);
+        Prefab<ComboShowListener>("Menus/ComboShow", null, 6);
         new GameObject("Point").tag = "instantiate_point";
         GameConstants.updateCoins(100);
         ComboSelectionMenuListener combos = Combos();
@@ -356,7 +366,7 @@ public class CareerTests : GameTest
 
         combos.ComboButtonClicked(Button("5"));
         Run(0.1f);
-        show = UnityEngine.Object.FindObjectOfType<ComboShowListener>();
+        ComboShowListener show = UnityEngine.Object.FindObjectOfType<ComboShowListener>();
         Assert.False(combos.gameObject.activeInHierarchy);
         Assert.Equal("50", show.PriceText.text);
         Assert.True(show.buyButton.activeSelf);

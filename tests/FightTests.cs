@@ -175,4 +175,197 @@ public class FightTests : GameTest
         Assert.Null(Live("VersusMenuListener"));
         Assert.Equal(fightersKept, GameObject.FindGameObjectWithTag("Player2") != null);
     }
+
+    [Theory]
+    [InlineData(GameMode.MapMode, 0, 7, 27, 5, 780, 240)]
+    [InlineData(GameMode.MapMode, 0, 2, 27, 1, 580, 140)]
+    [InlineData(GameMode.MapMode, 0, 2, 28, 2, 580, 140)]
+    [InlineData(GameMode.MapMode, 4, 4, 27, 5, 660, 180)]
+    [InlineData(GameMode.RankMode, 0, 25, 27, 3, 1000, 100)]
+    [InlineData(GameMode.KnockoutMode, 0, 2, 27, 8, 800, 100)]
+    [InlineData(GameMode.VersusMode, 0, 9, 27, 1, 1000, 100)]
+    public void OpponentAndItsLifeAndGaugeByModeAndLevel(GameMode mode, int continent, int level, int player, int enemy, int life, int gauge)
+    {
+        GameConstants.saveCurrentPlayer(player);
+        GameConstants.RankMapLevelNo = level;
+        UFEGameConstants.setKnockoutMatchNumber(level);
+        UFEBridgeScript.instance.enemyIndex = 8;
+        VersusMenuListener versus = mode == GameMode.MapMode ? Career((Continent)continent, level) : Versus(mode);
+        Assert.Equal("Fighter " + enemy, versus.player2Name.text);
+        Assert.Equal((life, gauge), ((int)Fighter(enemy).lifePoints, (int)Fighter(enemy).maxGaugePoints));
+        Assert.Equal((life / 5000f, gauge / 2000f), (versus.enemyHealth.fillAmount, versus.enemyGauge.fillAmount));
+    }
+
+    [Theory]
+    [InlineData(2, false)]
+    [InlineData(3, true)]
+    public void LossHintEveryThirdCount(int count, bool shown)
+    {
+        GameConstants.LostMatchTutorial = count;
+        VersusMenuListener versus = Versus(GameMode.VersusMode);
+        Run(2);
+        Assert.Equal(shown, versus.TutorialImage.enabled && versus.SkipButton.activeSelf);
+        Assert.Equal(shown ? "Opponent giving tough time?" : " ", versus.TutorialMessage.text);
+    }
+
+    [Theory]
+    [InlineData(2, true)]
+    [InlineData(0, false)]
+    public void J21_InfiniteBattleRound(int winsBefore, bool adBreak)
+    {
+        UFE.gameMode = GameMode.MultiEnimies;
+        Close(Open<ComboSelectionMenuListener>(c => c.PlayerMoves = Moves));
+        (GameConstants.ComboNoinMultiEnimies, GameConstants.Totalwins, UFEBridgeScript.instance.enemyIndex) = (3, winsBefore, 2);
+        (UFE.config.player1Character, UFE.config.player2Character) = (Fighter(27), Fighter(2));
+        GameObject model = new GameObject("Fighter2"), controls = new GameObject("Controls") { tag = "GameController" };
+        model.AddComponent<Animator>();
+        StandIn.SetAsset("Players/Fighter2", model);
+        Prefab<MiniWarmUpMenuListener>("SubMenus/MiniWarmUpMenu");
+        DefaultBattleGUI hud = Hud();
+        UFE.EndGame(Fighter(27), Fighter(2));
+        UFEBridgeScript.instance.fightMenuCalled();
+        Run(1);
+        MiniWarmUpMenuListener round = Object.FindObjectOfType<MiniWarmUpMenuListener>();
+        Assert.False(controls.activeSelf || hud.victories.activeSelf || round.ResumeButton.activeSelf);
+        Assert.True(round.Player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Entry"));
+        Assert.Same(Moves[2], Fighter(2).moves[0].attackMoves[4]);
+        Run(3.5f);
+        Assert.Equal(adBreak, round != null && round.ResumeButton.activeSelf && Time.timeScale == 0);
+        Assert.Equal(adBreak ? 1 : 0, InterstitialAd.shownCount);
+        if (adBreak)
+            round.ResumePlay();
+        Run();
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(controls.activeSelf && hud.victories.activeSelf);
+        Assert.Null(Live("MiniWarmUpMenu(Clone)") ?? Live("Fighter2(Clone)"));
+    }
+
+    [Fact]
+    public void J22_CareerResult()
+    {
+        VersusMenuListener versus = Career(Continent.WORLDMAP_LEVEL1, 4);
+        GameConstants.setUnlockedItems(4);
+        Fight(versus);
+        DefaultVersusModeAfterBattleScreen result = Result(true);
+        Assert.Equal("Level 4 cleared", result.instruction.text);
+        Assert.Equal(5, GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1));
+        Assert.True(result.star3.activeSelf && result.nextBattleButton.activeSelf && result.WatchWonDialogue.activeSelf);
+        Assert.Equal(3, GameConstants.getStarsCount("StarsWORLDMAP_LEVEL1", 4));
+        Assert.Equal(("150", 150), (result.coinLabel.text, GameConstants.getCoins()));
+        Assert.Equal("Cash earned", result.Congrats.text);
+    }
+
+    [Theory]
+    [InlineData(4, 1, 0.9f, 1)]
+    [InlineData(4, 2, 0.4f, 2)]
+    [InlineData(4, 2, 0.5f, 3)]
+    [InlineData(2, 1, 0.1f, 3)]
+    public void StarsByRoundsAndLifeAndCoinsByStars(int level, int rounds, float life, int stars)
+    {
+        Fight(Career(Continent.WORLDMAP_LEVEL1, level));
+        DefaultVersusModeAfterBattleScreen result = Result(true, rounds, life);
+        Assert.Equal(new[] { true, stars > 1, stars > 2 }, new[] { result.star1, result.star2, result.star3 }.Select(star => star.activeSelf));
+        Assert.Equal(stars, GameConstants.getStarsCount("StarsWORLDMAP_LEVEL1", level));
+        Assert.Equal(50 * stars, GameConstants.getCoins());
+        GameObject coins = result.CoinsImage[stars - 1];
+        Assert.True(coins.transform.GetChild(0).gameObject.activeSelf && !coins.transform.GetChild(1).gameObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(Continent.WORLDMAP_LEVEL1, 7, 7, "Congratulations! You have completed the North America.")]
+    [InlineData(Continent.WORLDMAP_LEVEL2, 3, 8, "Cash earned")]
+    [InlineData(Continent.WORLDMAP_LEVEL3, 7, 8, "Congratulations! You have completed the Asia.")]
+    public void ContinentCongratulationOnlyForTheContinentPlayed(Continent continent, int level, int northAmericaUnlocked, string text)
+    {
+        PlayerPrefs.SetInt("UnlockedItemsWORLDMAP_LEVEL1", northAmericaUnlocked);
+        VersusMenuListener versus = Career(continent, level);
+        GameConstants.setUnlockedItems(level);
+        Fight(versus);
+        Assert.Equal(text, Result(true).Congrats.text);
+    }
+
+    [Theory]
+    [InlineData(GameMode.MapMode, "Level 4 failed", 1)]
+    [InlineData(GameMode.RankMode, "Level 9 failed", 0)]
+    public void LossShowsFailedAndRetry(GameMode mode, string text, int lostCount)
+    {
+        GameConstants.RankMapLevelNo = 9;
+        Fight(mode == GameMode.MapMode ? Career(Continent.WORLDMAP_LEVEL1, 4) : Versus(mode));
+        DefaultVersusModeAfterBattleScreen result = Result(false);
+        Assert.Equal((text, "0", 0), (result.instruction.text, result.coinLabel.text, GameConstants.getCoins()));
+        Assert.True(result.repeatBattleButton.activeSelf && !result.nextBattleButton.activeSelf && !result.star1.activeSelf);
+        Assert.Equal((1, 1, lostCount), (GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1), GameConstants.getUnlockedRankLevel(), GameConstants.LostMatchTutorial));
+    }
+
+    [Fact]
+    public void J23_RankResult()
+    {
+        (GameConstants.MapLevelNo, GameConstants.RankMapLevelNo) = (4, 9);
+        GameConstants.setUnlockedRankLevel(9);
+        Fight(Versus(GameMode.RankMode));
+        DefaultVersusModeAfterBattleScreen result = Result(true, 2, 0.3f);
+        Assert.Equal("Level 9 cleared", result.instruction.text);
+        Assert.Equal((10, 2, 100), (GameConstants.getUnlockedRankLevel(), GameConstants.getStarsCount("RankStars", 9), GameConstants.getCoins()));
+        Assert.True(result.star2.activeSelf && !result.star3.activeSelf && result.WatchWonDialogue.activeSelf);
+    }
+
+    [Fact]
+    public void J24_KnockoutResult()
+    {
+        UFEGameConstants.setKnockoutMatchNumber(2);
+        UFEBridgeScript.instance.enemyIndex = 3;
+        Fight(Versus(GameMode.KnockoutMode));
+        DefaultVersusModeAfterBattleScreen result = Result(true);
+        Assert.Equal("You kick out Fighter 3", result.instruction.text);
+        Assert.Equal(("20", 20, 3), (result.coinLabel.text, GameConstants.getCoins(), UFEGameConstants.getKnockoutMatchNumber()));
+        Assert.True(result.nextBattleButton.activeSelf && !result.star1.transform.parent.gameObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(true, "WINNER !!!", 100)]
+    [InlineData(false, "KNOCKED OUT !!!", 0)]
+    public void KnockoutEndsAtTheLastEnemyOrOnALoss(bool won, string summary, int coins)
+    {
+        UFEGameConstants.setKnockoutMatchNumber(7);
+        UFEBridgeScript.instance.enemyIndex = 8;
+        Prefab<KnockoutSummaryManager>("SubMenus/KnockoutEndSummary");
+        Fight(Versus(GameMode.KnockoutMode));
+        DefaultVersusModeAfterBattleScreen result = Result(won);
+        Assert.Equal(summary, Live("KnockoutEndSummary(Clone)").GetComponent<KnockoutSummaryManager>().descriptionLabel.text);
+        Assert.Equal((coins, 0), (GameConstants.getCoins(), UFEGameConstants.getKnockoutMatchNumber()));
+        Assert.Equal(won, result == null);
+        Assert.False(result?.nextBattleButton.activeSelf ?? false);
+    }
+
+    [Fact]
+    public void J25_OtherResultsAndButtons()
+    {
+        Fight(Versus(GameMode.MultiPlayerMode));
+        DefaultVersusModeAfterBattleScreen result = Result(true);
+        Assert.Equal(150, GameConstants.getCoins());
+        Assert.True(result.star3.activeSelf && result.WatchWonDialogue.activeSelf && result.mainMenuButton.activeSelf);
+        result.OnCollectButtonClicked();
+        Assert.Equal("150", HeaderMenuListener.Share.coinsLabel.text);
+        Run(3);
+        Assert.False(result.WatchWonDialogue.activeSelf);
+        result.WatchVideoAdsClicked();
+        Assert.Equal(("250", 250), (HeaderMenuListener.Share.coinsLabel.text, GameConstants.getCoins()));
+        result.moreGames();
+        result.RateUsButtonClicked();
+        Assert.Contains("OpenURL: " + AdConstants.developerAccountLink + "\n", output.ToString());
+        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=" + AdConstants.packageName, output.ToString());
+    }
+
+    [Theory]
+    [InlineData(GameMode.MultiPlayerMode, false, "You Lose")]
+    [InlineData(GameMode.VersusMode, true, "WeldoneFighter 1")]
+    [InlineData(GameMode.VersusMode, false, "Better luck next time")]
+    public void OtherModesResultTexts(GameMode mode, bool won, string text)
+    {
+        HeaderMenuListener.Share.updateCoins();
+        Fight(Versus(mode));
+        DefaultVersusModeAfterBattleScreen result = Result(won);
+        Assert.Equal((text, 0), (result.instruction.text, GameConstants.getCoins()));
+        Assert.False(result.nextBattleButton.activeSelf || result.star1.activeSelf);
+    }
 }

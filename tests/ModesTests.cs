@@ -112,11 +112,14 @@ public class ModesTests : GameTest
         Assert.NotNull(Live("RankMode"));
     }
 
+    /// <summary>The combo selection that opened the next screen, hidden behind it, with its moves.</summary>
+    static void Combos() => Open<ComboSelectionMenuListener>(c => c.PlayerMoves = Enumerable.Range(0, 6).Select(i => new MoveInfo { name = "move" + i }).ToArray())
+        .gameObject.SetActive(false);
+
     static MultiPlayerMenuListner Multiplayer()
     {
         GameConstants.updateCoins(100);
-        Open<ComboSelectionMenuListener>(c => c.PlayerMoves = Enumerable.Range(0, 6).Select(i => new MoveInfo { name = "move" + i }).ToArray())
-            .gameObject.SetActive(false);
+        Combos();
         MultiPlayerMenuListner menu = Open<MultiPlayerMenuListner>(m => { m.playerCoins.AddComponent<CoinCollectFx>(); m.opponentsCoins.AddComponent<CoinCollectFx>(); });
         for (int i = 0; i < 130 && (i < 2 || !menu.PlayButton.activeSelf); i++)
             Run(0.1f);
@@ -360,6 +363,7 @@ public class ModesTests : GameTest
         GameConstants.updateCoins(100);
         Prefab<UpdateMenuScript>("Menus/UpdateMenu");
         Prefab<AddStaminaDialogListener>("SubMenus/AddStaminaDialog");
+        Combos();
         VersusMenuListener versus = Open<VersusMenuListener>();
         versus.UpdateBtn();
         Run();
