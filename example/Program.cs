@@ -46,10 +46,10 @@ public static class Program
         return GoogleMobileAds.Api.BannerView.live.Exists(banner => banner.isVisible);
     }
 
-    /// <summary>Sends the handler to every live screen that has it, with the button as its argument.</summary>
+    /// <summary>Sends the handler, as a click would, to the newest live screen that has it, with the button as its argument.</summary>
     static void Send(string handler, string button)
     {
-        foreach (GameObject root in Roots())
+        foreach (GameObject root in Roots().Reverse())
         {
             MethodInfo method = root.GetComponents<MonoBehaviour>()
                 .Select(behaviour => behaviour.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
@@ -61,6 +61,7 @@ public static class Program
                     root.SendMessage(handler);
                 else
                     root.SendMessage(handler, Argument(parameters[0].ParameterType, button ?? ""));
+                return;
             }
         }
     }
@@ -69,8 +70,8 @@ public static class Program
     {
         if (type == typeof(string))
             return button;
-        if (type == typeof(bool) || type == typeof(int) || type == typeof(float))
-            return Convert.ChangeType(button, type);
+        if (type.IsValueType)
+            return button == "" ? Activator.CreateInstance(type) : Convert.ChangeType(button, type);
         GameObject target = new GameObject(button);
         UnityEngine.Object.Destroy(target, 1f);
         if (type == typeof(GameObject))
