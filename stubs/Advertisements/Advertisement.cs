@@ -30,7 +30,6 @@ namespace UnityEngine.Advertisements
         }
 
         public static void AddListener(IUnityAdsListener listener) { if (!listeners.Contains(listener)) listeners.Add(listener); }
-        public static void RemoveListener(IUnityAdsListener listener) => listeners.Remove(listener);
         public static bool IsReady(string placementId) => isInitialized;
 
         /// <summary>Listeners whose behaviour has been destroyed hear nothing more.</summary>

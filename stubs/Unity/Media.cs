@@ -51,7 +51,6 @@ public class CanvasRenderer : Component
         set { while (materials.Count < value) materials.Add(null); if (materials.Count > value) materials.RemoveRange(value, materials.Count - value); }
     }
     public void SetMaterial(Material material, int index) => materials[index] = material;
-    public Material GetMaterial(int index) => materials[index];
 }
 
 public class Renderer : Component
