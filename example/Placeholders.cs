@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Does what a prefab's saved references would: each empty field of a behaviour that holds a
-/// GameObject, a component or an asset gets a blank placeholder, the objects as children named
-/// after the field. Arrays get the given number of placeholders.
+/// GameObject, a component, a transform or an asset gets a blank placeholder, the objects as
+/// children named after the field. Arrays get the given number of placeholders.
 /// </summary>
 public static class Placeholders
 {
@@ -37,7 +37,7 @@ public static class Placeholders
     static bool CanMake(Type type)
     {
         // Engine types only: a field holding one of the game's own behaviours is left to the test.
-        return typeof(UnityEngine.Object).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Transform)
+        return typeof(UnityEngine.Object).IsAssignableFrom(type) && !type.IsAbstract
             && type.Assembly == typeof(GameObject).Assembly;
     }
 
@@ -49,7 +49,7 @@ public static class Placeholders
         {
             GameObject child = new GameObject(name);
             child.transform.SetParent(owner.transform);
-            return type == typeof(GameObject) ? (object)child : child.AddComponent(type);
+            return type == typeof(GameObject) ? (object)child : type == typeof(Transform) ? child.transform : child.AddComponent(type);
         }
         UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type);
         asset.name = name;

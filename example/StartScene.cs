@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The engine's part of the game: the placeholder assets that the code loads (the fighting
-/// engine's roster, the fighter models, the main menu prefab) and the start scene, which opens
-/// the main menu as the engine does at launch. The tests reuse it.
+/// engine's roster, the fighter models, animator controllers and avatars, the screens' prefabs)
+/// and the start scene, which opens the main menu as the engine does at launch. The tests reuse it.
 /// </summary>
 public static class StartScene
 {
@@ -32,25 +32,44 @@ public static class StartScene
             fighter.characterName = "Fighter " + i;
             fighter.lifePoints = 1000;
             fighter.maxGaugePoints = 100;
-            fighter.characterPrefab = Asset("Fighters/" + i, new GameObject("Fighter" + i));
+            fighter.characterPrefab = Asset("Players/Fighter" + i, Model("Fighter" + i));
             fighter.moves = new MoveSetData[] { new MoveSetData() };
             fighter.moves[0].attackMoves = new MoveInfo[8];
             for (int m = 0; m < 8; m++)
                 fighter.moves[0].attackMoves[m] = new MoveInfo();
+            fighter.Gloves = Outfit("Gloves");
+            fighter.Shorts = Outfit("Shorts");
+            fighter.Shoes = Outfit("Shoes");
+            fighter.Tatoos = Outfit("Tatoos");
             roster[i] = fighter;
         }
         UFE.config = new GlobalInfo();
         UFE.config.characters = roster;
         for (int i = 1; i <= 12; i++)
         {
-            GameObject model = new GameObject("Player" + i);
-            model.AddComponent<Animator>();
-            new GameObject("mixamorig:Head").transform.SetParent(model.transform);
-            Asset("Players/" + i, model);
+            Asset("Players/" + i, Model("Player" + i));
+            StandIn.SetAsset("CharacterAvatar/" + i, new Sprite { name = i.ToString() });
         }
+        foreach (string controller in new[] { "Players/Karatte", "Players/Dragon", "MC_Controller" })
+            StandIn.SetAsset(controller, new RuntimeAnimatorController { name = controller });
         GameObject mainMenu = new GameObject("MainMenu");
         Asset("Menus/MainMenu", mainMenu);
         Placeholders.Fill(mainMenu.AddComponent<MainMenuListener>());
+        Prefabs.Place();
+    }
+
+    /// <summary>A fighter model: its animator and the head bone that the warm-up camera looks at.</summary>
+    static GameObject Model(string name)
+    {
+        GameObject model = new GameObject(name);
+        model.AddComponent<Animator>();
+        new GameObject("mixamorig:Head").transform.SetParent(model.transform);
+        return model;
+    }
+
+    static Material Outfit(string part)
+    {
+        return new Material { name = part, mainTexture = new Texture { name = part } };
     }
 
     static GameObject Asset(string path, GameObject asset)
@@ -70,12 +89,14 @@ public static class StartScene
         {
             GameObject ui = new GameObject("UI");
             ui.tag = "UI";
+            ui.SetActive(false);
             Object.DontDestroyOnLoad(ui);
-            ui.AddComponent<AdController>();
+            ui.AddComponent<AdController>().adSettings.accountLink = "https://play.google.com/store/apps/dev?id=0000000000000000000";
             ui.AddComponent<AdmobAdsManager>();
             ui.AddComponent<UnityAdListener>();
             ui.AddComponent<PluginCallBacksManager>();
             ui.AddComponent<Purchaser>();
+            ui.SetActive(true);
         }
 
         GameObject music = new GameObject("BackgroundMusic");

@@ -58,11 +58,11 @@ public class AdController : MonoBehaviour
 
     /// <summary>
     /// 1 AdMob interstitial, 2 AdMob video, 3 Unity video, 9 Unity rewarded, 12 AdMob rewarded;
-    /// any other code shows nothing. Outside OnRewarded nothing shows once ads are bought away.
+    /// any other code shows nothing. Once ads are bought away only the rewarded codes (9, 12) show.
     /// </summary>
     public void ShowAd(int code)
     {
-        if (AdConstants.currentState != AdConstants.States.OnRewarded && !GameConstants.shoudDisplayAds())
+        if (code != 9 && code != 12 && !GameConstants.shoudDisplayAds())
             return;
         switch (code)
         {

@@ -109,6 +109,7 @@ public class AddStaminaDialogListener : MonoBehaviour
     void AddStamina()
     {
         GameConstants.playerStamina = System.Math.Min(GameConstants.playerStamina + 10, 100);
+        GameConstants.PlayerStamina = GameConstants.playerStamina;
         GameConstants.setStamina(GameConstants.getCurrentPlayer(), GameConstants.playerStamina);
         UpdateBars();
     }
@@ -116,17 +117,20 @@ public class AddStaminaDialogListener : MonoBehaviour
     void AddPower()
     {
         GameConstants.playerLife = System.Math.Min(GameConstants.playerLife + 150, 5000);
+        UFE.config.player1Character.lifePoints = GameConstants.playerLife;
         GameConstants.setHealth(GameConstants.getCurrentPlayer(), GameConstants.playerLife);
         UpdateBars();
     }
 
-    /// <summary>UpdateMenuScript's bars and percentages, as its Start shows them.</summary>
+    /// <summary>UpdateMenuScript's bars and percentages, as its Start shows them, and the versus
+    /// screen's, as its own buy buttons set them.</summary>
     void UpdateBars()
     {
         UpdateMenuScript menu = UpdateMenuScript.Share;
-        menu.ownPower.fillAmount = GameConstants.playerLife / 5000f;
-        menu.ownGauge.fillAmount = GameConstants.playerStamina / 100f;
-        menu.StaminaText.text = (int)(menu.ownGauge.fillAmount * 100) + "%";
-        menu.HealthText.text = (int)(menu.ownPower.fillAmount * 100) + "%";
+        VersusMenuListener versus = VersusMenuListener.Share;
+        versus.ownhealth.fillAmount = versus.Health = menu.ownPower.fillAmount = GameConstants.playerLife / 5000f;
+        versus.ownGauge.fillAmount = versus.Strength = menu.ownGauge.fillAmount = GameConstants.playerStamina / 100f;
+        menu.StaminaText.text = versus.PlayerPercentage.text = (int)(menu.ownGauge.fillAmount * 100) + "%";
+        menu.HealthText.text = versus.PlayerHealthPercentage.text = (int)(menu.ownPower.fillAmount * 100) + "%";
     }
 }

@@ -218,20 +218,19 @@ public class LevelsMenuListener : MonoBehaviour {
 		Destroy(transform.root.gameObject);
 	}
 	/// <summary>
-	/// The loop runs from 1 to unlockItems inclusive, so locks needs unlockItems + 1 entries and
-	/// locks[0]'s animator is never touched. Afterwards only the current enemy's animator is turned
-	/// back on.
+	/// As in Start, locks[k - 1] is level k's lock. Every unlocked level's animator is turned off,
+	/// then only the current enemy's is turned back on.
 	/// </summary>
 	public void UnlockItem()
 	{
-		locks[CurrentbuttonClicked].SetActive(false);
+		locks[CurrentbuttonClicked - 1].SetActive(false);
 		GameConstants.setUnlockedItems(CurrentbuttonClicked);
 		for (int i=1; i <= unlockItems; i++)
 		{
-			locks[i].transform.parent.GetComponent<Animator>().enabled=false;
+			locks[i - 1].transform.parent.GetComponent<Animator>().enabled=false;
 		}
 		Debug.Log("unlock level.....................");
-		locks[GameConstants.getCurrentEnemy()].transform.parent.GetComponent<Animator>().enabled=true;
+		locks[GameConstants.getCurrentEnemy() - 1].transform.parent.GetComponent<Animator>().enabled=true;
 	}
 	/// <summary>
 	/// The button's GameObject name must be an integer level number, or int.Parse throws a
@@ -250,7 +249,7 @@ public class LevelsMenuListener : MonoBehaviour {
 			GameConstants.MapLevelNo = EnemyIndex;
 			GameConstants.setCurrentEnemy (EnemyIndex);
 			Debug.Log("Enemy Index="+GameConstants.MapLevelNo);
-			locks [GameConstants.getCurrentEnemy ()].transform.parent.GetComponent<Animator> ().enabled = true;
+			locks [GameConstants.getCurrentEnemy () - 1].transform.parent.GetComponent<Animator> ().enabled = true;
 
           
             GameModeManager.mode = GameModeManager.GameMode.WORLDMAP;
@@ -315,9 +314,13 @@ public class LevelsMenuListener : MonoBehaviour {
 
     }
 
+	/// <summary>
+	/// The level reward is asked for only when the dialog's watch button is pressed; its close
+	/// button clears the subscriber.
+	/// </summary>
 	public void VideoButtonClick(){
-		GameConstants.LevelUnlockButton = true;
 		GameObject uiScreen = Instantiate(Resources.Load("SubMenus/UnlockLevelDialog")) as GameObject;
+		CoinsVideoDialogManager.CoinsVideoDialogConfirmButtonClicked += () => GameConstants.LevelUnlockButton = true;
 	}
 
 	public void ButtonSound(AudioClip ButtonSound) {

@@ -54,7 +54,8 @@ public class UFEBridgeScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Keeps the names of both fighters; a player win also counts towards Totalwins.
+    /// Keeps the names of both fighters; a player win also counts towards Totalwins and, in the
+    /// infinite battle, brings the next enemy and its round.
     /// </summary>
     void OnGameEnds(CharacterInfoEditor.CharacterInfo winner, CharacterInfoEditor.CharacterInfo loser)
     {
@@ -62,6 +63,13 @@ public class UFEBridgeScript : MonoBehaviour
         {
             Category = "me";
             GameConstants.Totalwins++;
+            if (UFE.gameMode == GameMode.MultiEnimies)
+            {
+                GameConstants.enemyIndexUpdate++;
+                enemyIndex = GameConstants.enemyIndexUpdate;
+                selectEnemy();
+                fightMenuCalled();
+            }
         }
         else
         {

@@ -267,11 +267,11 @@ public class VersusMenuListener : MonoBehaviour {
 
 
         
-        // Folds the opponent combo into the range 1 to 6. For example, 13 becomes (12 % 6) + 1 =
-        // 1.
-        if(GameConstants.OppnentCombo > 6)
+        // Folds the opponent combo into the range 1 to 6. For example, 13 becomes (18 % 6) + 1 =
+        // 1, and enemy slot 0 becomes 6.
+        if(GameConstants.OppnentCombo > 6 || GameConstants.OppnentCombo == 0)
         {
-            GameConstants.OppnentCombo = (GameConstants.OppnentCombo - 1) % 6 + 1;
+            GameConstants.OppnentCombo = (GameConstants.OppnentCombo + 5) % 6 + 1;
         }
 		// The opponent's combo goes into the fourth-from-last attack slot, so the last three slots
 		// are left untouched.

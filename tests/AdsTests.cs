@@ -14,12 +14,6 @@ public class AdsTests : GameTest
     /// <summary>Interstitials (codes 1, 2), AdMob rewarded ads, Unity placements and coins, as shown so far.</summary>
     static string Shown() => $"{InterstitialAd.shownCount}/{RewardedAd.shownCount}/{string.Join(",", Advertisement.shown)}/{GameConstants.getCoins()}";
 
-    static T Dialog<T>(string path, Action<T> setup = null) where T : MonoBehaviour
-    {
-        Prefab(path, setup);
-        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(path))).GetComponent<T>();
-    }
-
     [Fact]
     public void J35_AdsByState()
     {
@@ -38,11 +32,13 @@ public class AdsTests : GameTest
     }
 
     /// <summary>The state's codes are tried in order until one shows; unknown codes show nothing. Once ads
-    /// are bought only rewarded ads show; a rewarded state where nothing shows still rewards (the fallback).</summary>
+    /// are bought only rewarded ads (codes 9, 12; issue 14 item 7: in any state) show; a rewarded state
+    /// where nothing shows still rewards (the fallback).</summary>
     [Theory]
     [InlineData(States.OnBecomeActive, "onBecomeActive", null, false, "0/0//0")]
     [InlineData(States.OnMainMenu, "onMainMenu", null, false, "1/0//0")]
     [InlineData(States.OnGameOver, "onGameover", "6+5+3+1", false, "0/0/video/0")]
+    [InlineData(States.OnGameOver, "onGameover", "3+9", true, "0/0/rewardedVideo/100")]
     [InlineData(States.OnPause, "onPauseMenu", null, true, "0/0//0")]
     [InlineData(States.OnHalfSummaryMenu, "onHalfSummaryMenu", null, true, "0/0//0")]
     [InlineData(States.OnRewarded, "onRewarded", null, true, "0/0/rewardedVideo/100")]
@@ -88,15 +84,15 @@ public class AdsTests : GameTest
     public void RewardGoesToTheFirstSetFlagOnly(string flags, string reward)
     {
         Run(0.1f);
-        GameObject level = new GameObject("2"), next = new GameObject("3"), marker = new GameObject("UnlockImage");
-        new GameObject("Lock").transform.SetParent(level.transform);
-        next.transform.position = new Vector3(3, 0, 0);
-        Open<UserProfileData>().buttonNumber = 4;
-        WatchAddAlertDialogEditePlayer fighterDialog = Open<WatchAddAlertDialogEditePlayer>();
+        LevelsMenuListener levels = Screen<LevelsMenuListener>("Menus/LevelsMenuGeneric");
+        Screen<UserProfileData>("Menus/PlayerProfileMenu").buttonNumber = 4;
+        WatchAddAlertDialogEditePlayer fighterDialog = Screen<WatchAddAlertDialogEditePlayer>("SubMenus/UnlockCharacterDialog");
         ControlsScript fighter = new GameObject("Fighter").AddComponent<ControlsScript>();
         Open<PinUpDialogListener>();
-        Open<UpdateMenuScript>();
-        Open<AddStaminaDialogListener>();
+        Screen<ComboSelectionMenuListener>("Menus/ComboSelectionMenu").gameObject.SetActive(false);
+        Screen<VersusMenuListener>("SubMenus/VersusMenu");
+        Screen<UpdateMenuScript>("Menus/UpdateMenu");
+        Screen<AddStaminaDialogListener>("SubMenus/AddStaminaDialog");
         string[] set = flags.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         foreach (string flag in set)
             typeof(GameConstants).GetField(flag).SetValue(null, true);
@@ -106,7 +102,7 @@ public class AdsTests : GameTest
         Assert.Equal(reward, $"{GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1)}/{GameConstants.getAddNumber("TotalAdds4")}/{fighter.pinUps}/{GameConstants.playerStamina}/{GameConstants.playerLife}/{GameConstants.getCoins()}");
         Assert.Equal(set.Skip(1), Flags.Where(f => (bool)typeof(GameConstants).GetField(f).GetValue(null)));
         if (reward.StartsWith("2"))
-            Assert.Equal((false, next.transform.position), (level.transform.GetChild(0).gameObject.activeSelf, marker.transform.position));
+            Assert.Equal((false, levels.locks[2].transform.position), (levels.locks[1].activeSelf, levels.videoImage.transform.position));
         if (set.FirstOrDefault() == "CharacterUnlockButton")
             Assert.Equal("1/2", fighterDialog.statusLabel.text);
     }
@@ -117,29 +113,29 @@ public class AdsTests : GameTest
         int confirmed = 0;
         AlertDialogManager.AlertDialogConfirmButtonClicked += () => confirmed++;
         AlertDialogManager.descriptionText = "Not Enough Coins";
-        AlertDialogManager alert = Dialog<AlertDialogManager>("SubMenus/AlertDialog");
+        AlertDialogManager alert = Screen<AlertDialogManager>("SubMenus/AlertDialog");
         Run(0.1f);
         Assert.Equal("Not Enough Coins", alert.descriptionLabel.text);
         Assert.False(alert.closeButton);
         alert.okButtonClicked();
         AlertDialogManager.enableCloseButton = true;
-        alert = Dialog<AlertDialogManager>("SubMenus/AlertDialog");
+        alert = Screen<AlertDialogManager>("SubMenus/AlertDialog");
         Run(0.1f);
         Assert.True(alert.closeButton);
         alert.closeButtonClicked();
-        Dialog<AlertDialogManager>("SubMenus/AlertDialog").okButtonClicked();
+        Screen<AlertDialogManager>("SubMenus/AlertDialog").okButtonClicked();
         Run(0.1f);
         Assert.Equal(1, confirmed);
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<AlertDialogManager>());
 
         KnockoutSummaryManager.descriptionText = "WINNER !!!";
-        KnockoutSummaryManager summary = Dialog<KnockoutSummaryManager>("SubMenus/KnockoutEndSummary");
+        KnockoutSummaryManager summary = Screen<KnockoutSummaryManager>("SubMenus/KnockoutEndSummary");
         Assert.Equal("WINNER !!!", summary.descriptionLabel.text);
         summary.closeButtonClicked();
-        InAppLoadingMenu loading = Dialog<InAppLoadingMenu>("SubMenus/InAppLoading");
+        InAppLoadingMenu loading = Open<InAppLoadingMenu>();
         loading.destroyMe();
         CoinsAlertDialog.requiredCoins = 500;
-        CoinsAlertDialog coins = Dialog<CoinsAlertDialog>("SubMenus/CoinsAlertDialog");
+        CoinsAlertDialog coins = Open<CoinsAlertDialog>();
         Run(0.1f);
         Assert.Equal("500", coins.requiredCoinsLabel.text);
         coins.exitButton();
@@ -158,8 +154,8 @@ public class AdsTests : GameTest
         int confirmed = 0;
         CoinsVideoDialogManager.CoinsVideoDialogConfirmButtonClicked += () => confirmed++;
         MonoBehaviour dialog = coinsVideo
-            ? Dialog<CoinsVideoDialogManager>("SubMenus/CoinsVideoDialog", d => d.descriptionLabel.text = "Watch a video")
-            : Dialog<CoinsAlertDialog>("SubMenus/CoinsAlertDialog");
+            ? Open<CoinsVideoDialogManager>(d => d.descriptionLabel.text = "Watch a video")
+            : Open<CoinsAlertDialog>();
         if (coinsVideo)
             Assert.Equal("Watch a video", ((CoinsVideoDialogManager)dialog).descriptionLabel.text);
         dialog.SendMessage("WatchVideoAdsClicked");

@@ -7,23 +7,13 @@ using Continent = GameConstants.WorldLevelGameMode;
 /// <summary>Career: world map, continents, knockout unlock, level map, combo selection (J8–J17).</summary>
 public class CareerTests : GameTest
 {
-    public CareerTests() { Prefab<AlertDialogManager>("SubMenus/AlertDialog"); }
-
     static string Alert() => UnityEngine.Object.FindObjectOfType<AlertDialogManager>()?.descriptionLabel.text;
 
     static void Unlocked(int continent, int levels) => PlayerPrefs.SetInt("UnlockedItems" + (Continent)continent, levels);
 
-    /// <summary>The world map as its prefab: each continent's unlock object has two children, popups hidden.</summary>
     static WorldMapListener Map()
     {
-        WorldMapListener map = Open<WorldMapListener>(m =>
-        {
-            foreach (GameObject unlock in new[] { m.UnlockEurope, m.UnlockAsia, m.UnlockAustralia, m.UnlockSouthAmerica })
-                for (int i = 0; i < 2; i++)
-                    new GameObject("Part" + i).transform.SetParent(unlock.transform);
-            foreach (GameObject popup in Congrats(m))
-                popup.SetActive(false);
-        });
+        WorldMapListener map = Screen<WorldMapListener>("Menus/WorldMapMenu");
         Run(0.1f);
         return map;
     }
@@ -31,31 +21,9 @@ public class CareerTests : GameTest
     static GameObject[] Congrats(WorldMapListener m) =>
         new[] { m.CongratsNorthAmerica, m.CongratsEurope, m.CongratsAsia, m.CongratsAustralia, m.CongratsSouthAmerica };
 
-    /// <summary>The level map as its prefab: 30 buttons "1".."30" (image, animator, lock as child 0, stars).</summary>
     static LevelsMenuListener Levels()
     {
-        LevelsMenuListener levels = Open<LevelsMenuListener>(l =>
-        {
-            l.videoImage.name = "UnlockImage";
-            l.locks = new GameObject[30];
-            for (int i = 0; i < 30; i++)
-            {
-                GameObject button = new GameObject((i + 1).ToString());
-                button.transform.SetParent(l.Content.transform);
-                button.transform.position = new Vector3(i, 0, 0);
-                button.AddComponent<Image>();
-                button.AddComponent<Animator>().enabled = false;
-                l.locks[i] = new GameObject("Lock");
-                l.locks[i].transform.SetParent(button.transform, false);
-                GameObject holder = new GameObject("Stars");
-                holder.transform.SetParent(button.transform, false);
-                Stars stars = holder.AddComponent<Stars>();
-                stars.StarsKey = "Stars";
-                stars.stars = Enumerable.Range(0, 3).Select(s => new GameObject("Star" + s)).ToArray();
-                foreach (GameObject star in stars.stars)
-                    star.transform.SetParent(holder.transform);
-            }
-        });
+        LevelsMenuListener levels = Screen<LevelsMenuListener>("Menus/LevelsMenuGeneric");
         Run(0.1f);
         return levels;
     }
@@ -65,26 +33,9 @@ public class CareerTests : GameTest
 
     static GameObject Button(string name) => new GameObject(name);
 
-    /// <summary>The combo screen as its prefab: six combo cells (item "1".."6" as child 0, lock as child 1),
-    /// three slots (background as child 0), six moves.</summary>
     static ComboSelectionMenuListener Combos()
     {
-        ComboSelectionMenuListener combos = Open<ComboSelectionMenuListener>(c =>
-        {
-            for (int i = 0; i < 6; i++)
-            {
-                c.SelectCells[i].AddComponent<DragAndDropCell>().enabled = false;
-                new GameObject((i + 1).ToString()).AddComponent<DragAndDropItem>().transform.SetParent(c.SelectCells[i].transform);
-                new GameObject("Lock").transform.SetParent(c.SelectCells[i].transform);
-            }
-            c.finalCells = c.finalCells.Take(3).ToArray();
-            foreach (GameObject slot in c.finalCells)
-            {
-                slot.AddComponent<DragAndDropCell>();
-                new GameObject("Background").transform.SetParent(slot.transform);
-            }
-            c.PlayerMoves = Enumerable.Range(1, 6).Select(i => new MoveInfo { name = "Combo" + i, animationClip = new AnimationClip() }).ToArray();
-        }, 6);
+        ComboSelectionMenuListener combos = Screen<ComboSelectionMenuListener>("Menus/ComboSelectionMenu");
         Run(0.1f);
         return combos;
     }
@@ -171,7 +122,7 @@ public class CareerTests : GameTest
     public void J10_KnockoutUnlock(bool gameModes)
     {
         GameConstants.updateCoins(500);
-        MonoBehaviour screen = gameModes ? Open<GameModeListener>() : Map();
+        MonoBehaviour screen = gameModes ? Screen<GameModeListener>("Menus/GameModesMenu") : Map();
         Run(0.1f);
         screen.SendMessage("knockoutButtonClicked");
         Run(0.1f);
@@ -183,7 +134,8 @@ public class CareerTests : GameTest
             Assert.False(((GameModeListener)screen).KnockoutDiasableImg.activeSelf);
         screen.SendMessage("knockoutButtonClicked");
         Run(0.1f);
-        Assert.NotNull(Live("SuddenDeathTournament(Clone)"));
+        Run(0.1f);
+        Assert.Equal("Match 1: Fighter 1", Live("SuddenDeathTournament(Clone)").GetComponent<SuddenDeathTournamentListener>().matchLabel.text);
         Assert.Equal(GameMode.KnockoutMode, UFE.gameMode);
         Assert.True(UFE.player2CPU && !UFE.player1CPU);
         Assert.False(screen);
@@ -195,7 +147,7 @@ public class CareerTests : GameTest
     public void Knockout_FewerThan500Coins_Alerts(bool gameModes)
     {
         GameConstants.updateCoins(499);
-        MonoBehaviour screen = gameModes ? Open<GameModeListener>() : Map();
+        MonoBehaviour screen = gameModes ? Screen<GameModeListener>("Menus/GameModesMenu") : Map();
         Run(0.1f);
         screen.SendMessage("knockoutButtonClicked");
         Run(0.1f);
@@ -261,11 +213,10 @@ public class CareerTests : GameTest
         levels.CurrentbuttonClicked = 4;
         levels.UnlockItem();
         Assert.Equal(4, GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1));
+        Assert.False(levels.locks[3].activeSelf);
         levels.nextMatchButtonClicked();
         Run(0.1f);
-        Assert.NotNull(GameObject.FindGameObjectWithTag("Player1"));
-        Assert.NotNull(GameObject.FindGameObjectWithTag("Player2"));
-        Assert.NotNull(Live("WarmUpPlayersMenu(Clone)"));
+        Assert.Equal(("Battle", UFE.config.characters[27]), (UFE.currentScreen, UFE.config.player1Character));
         Assert.False(levels);
         levels = Levels();
         levels.Back();
@@ -290,7 +241,8 @@ public class CareerTests : GameTest
         Assert.Equal(1, GameConstants.getCurrentEnemy());
     }
 
-    /// <summary>AI difficulty by level; levels above 25 beyond the best played also raise the saved best and send LevelNumber.</summary>
+    /// <summary>AI difficulty by level; levels above 25 beyond the best played also raise the saved best and send LevelNumber.
+    /// Issue 14 item 4: level 30, the last button, opens its combo selection.</summary>
     [Theory]
     [InlineData(4, AIDifficultyLevel.Normal, false)]
     [InlineData(5, AIDifficultyLevel.Hard, false)]
@@ -302,10 +254,13 @@ public class CareerTests : GameTest
     [InlineData(21, AIDifficultyLevel.VeryVeryHardcore, false)]
     [InlineData(25, AIDifficultyLevel.VeryVeryHardcore, false)]
     [InlineData(26, AIDifficultyLevel.Unreal, true)]
+    [InlineData(30, AIDifficultyLevel.Unreal, true)]
     public void PickedLevel_SetsDifficultyAndOpponent(int level, AIDifficultyLevel difficulty, bool best)
     {
         Unlocked(0, level);
         Levels().ItemButtonClicked(Button(level.ToString()));
+        Run(0.1f);
+        Assert.NotNull(Live("ComboSelectionMenu(Clone)"));
         Assert.Equal(difficulty, UFE.config.aiOptions.selectedDifficultyLevel);
         Assert.Equal(level, GameConstants.getCurrentEnemy());
         Assert.Equal(best ? 1 : 0, GameConstants.getMaximumLevelPlayed());
@@ -316,18 +271,30 @@ public class CareerTests : GameTest
     [Fact]
     public void J13_UnlockNextLevelByVideo()
     {
-        Prefab<CoinsVideoDialogManager>("SubMenus/UnlockLevelDialog");
         Unlocked(0, 3);
         LevelsMenuListener levels = Levels();
         levels.VideoButtonClick();
         Run(0.1f);
-        UnityEngine.Object.FindObjectOfType<CoinsVideoDialogManager>().WatchVideoAdsClicked();
+        CoinsVideoDialogManager.Share.WatchVideoAdsClicked();
         Run(1f);
         Assert.Equal(4, GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1));
         Assert.False(levels.locks[3].activeSelf);
         Assert.Equal(levels.locks[4].transform.position, levels.videoImage.transform.position);
         Assert.Equal(0, GameConstants.getCoins());
         Assert.False(GameConstants.LevelUnlockButton);
+    }
+
+    /// <summary>Issue 14 item 3: a closed unlock dialog asks for no level; the next free-coins video pays 100.</summary>
+    [Fact]
+    public void ClosedUnlockDialog_LeavesTheNextVideoPayingCoins()
+    {
+        Unlocked(0, 3);
+        Levels().VideoButtonClick();
+        Run(0.1f);
+        CoinsVideoDialogManager.Share.closeButtonClicked();
+        Run(0.1f);
+        HeaderMenuListener.Share.WatchVideoAdsClicked();
+        Assert.Equal((100, 3), (GameConstants.getCoins(), GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1)));
     }
 
     // ---- J14–J17: combo selection ----
@@ -354,8 +321,6 @@ public class CareerTests : GameTest
     [Fact]
     public void J15_UnlockACombo()
     {
-        Prefab<ComboShowListener>("Menus/ComboShow", null, 6);
-        new GameObject("Point").tag = "instantiate_point";
         GameConstants.updateCoins(100);
         ComboSelectionMenuListener combos = Combos();
         combos.unlockCombo(Button("4"));
@@ -387,8 +352,6 @@ public class CareerTests : GameTest
     [InlineData(true)]
     public void Combo_ShortOfCoins_SaysNotEnoughCoins(bool fromShow)
     {
-        Prefab<ComboShowListener>("Menus/ComboShow", null, 6);
-        new GameObject("Point").tag = "instantiate_point";
         GameConstants.updateCoins(49);
         ComboSelectionMenuListener combos = Combos();
         if (fromShow)

@@ -9,7 +9,8 @@ using Object = UnityEngine.Object;
 /// <summary>J18–J25: the versus screen, the warm-ups, the fight through UFE and the result screen.</summary>
 public class FightTests : GameTest
 {
-    static readonly MoveInfo[] Moves = Enumerable.Range(1, 6).Select(i => new MoveInfo { name = "Combo" + i }).ToArray();
+    /// <summary>The combo selection's six moves.</summary>
+    static MoveInfo[] Moves => ComboSelectionMenuListener.Share.PlayerMoves;
 
     static CharacterInfoEditor.CharacterInfo Fighter(int i) => UFE.config.characters[i];
 
@@ -24,8 +25,8 @@ public class FightTests : GameTest
     static VersusMenuListener Versus(GameMode mode)
     {
         UFE.gameMode = mode;
-        Close(Open<ComboSelectionMenuListener>(c => c.PlayerMoves = Moves));
-        return Open<VersusMenuListener>();
+        Close(Screen<ComboSelectionMenuListener>("Menus/ComboSelectionMenu"));
+        return Screen<VersusMenuListener>("SubMenus/VersusMenu");
     }
 
     /// <summary>A career level picked on the level map (which closed), then its versus screen.</summary>
@@ -33,50 +34,37 @@ public class FightTests : GameTest
     {
         GameConstants.NestedgameMode = continent;
         GameConstants.MapLevelNo = level;
-        Close(Open<LevelsMenuListener>(l => l.CurrentbuttonClicked = level));
+        LevelsMenuListener levels = Screen<LevelsMenuListener>("Menus/LevelsMenuGeneric");
+        levels.CurrentbuttonClicked = level;
+        Close(levels);
         return Versus(GameMode.MapMode);
     }
 
     /// <summary>The Fight button: the warm-up starts the fight through UFEBridgeScript.fightMenuCalled.</summary>
     static void Fight(VersusMenuListener versus)
     {
-        Prefab<WarmUpPlayersMenuListener>("SubMenus/WarmUpPlayersMenu");
         versus.nextMatchButtonClicked();
         Run();
     }
 
-    /// <summary>The fight's HUD: won rounds (bar), player 1's life bar, the victories and 20 widgets.</summary>
-    static DefaultBattleGUI Hud(int bar = 2, float life = 1)
-    {
-        return Open<DefaultBattleGUI>(g =>
-        {
-            g.tag = "HUD";
-            for (int i = 0; i < 20; i++) new GameObject("Widget" + i).transform.SetParent(g.transform);
-            g.bar = bar;
-            g.player1GUI.lifeBar = new GameObject("Life").AddComponent<Image>();
-            g.player1GUI.lifeBar.fillAmount = life;
-        });
-    }
-
-    /// <summary>UFE ends the fight, then shows the result screen as its prefab would; 4 s pass.</summary>
+    /// <summary>The fight ends (rounds won and life left, for a win) and UFE shows the result screen; 4 s pass.</summary>
     static DefaultVersusModeAfterBattleScreen Result(bool won, int bar = 2, float life = 1)
     {
-        Hud(bar, life);
-        CharacterInfoEditor.CharacterInfo me = UFE.config.player1Character, enemy = UFE.config.player2Character;
-        UFE.EndGame(won ? me : enemy, won ? enemy : me);
-        DefaultVersusModeAfterBattleScreen screen = Open<DefaultVersusModeAfterBattleScreen>(s =>
-        {
-            GameObject title = new GameObject("Title"), stars = new GameObject("Stars");
-            title.transform.SetParent(s.transform);
-            stars.transform.SetParent(s.transform);
-            new GameObject("Badge").transform.SetParent(title.transform);
-            s.instruction.transform.SetParent(title.transform);
-            foreach (GameObject star in new[] { s.star1, s.star2, s.star3 }) star.transform.SetParent(stars.transform);
-            foreach (GameObject coins in s.CoinsImage)
-                foreach (string part in new[] { "Shown", "Hidden" }) new GameObject(part).transform.SetParent(coins.transform);
-        }, 3);
+        EndFight(won, bar, life);
         Run(4);
-        return screen;
+        return Object.FindObjectOfType<DefaultVersusModeAfterBattleScreen>();
+    }
+
+    /// <summary>The knockout screen at that match, its fight button, then Done on the combo selection.</summary>
+    static VersusMenuListener Knockout(int match)
+    {
+        UFEGameConstants.setKnockoutMatchNumber(match);
+        UFE.gameMode = GameMode.KnockoutMode;
+        Screen<SuddenDeathTournamentListener>("Menus/SuddenDeathTournament").fightButtonClicked();
+        Run(0.1f);
+        ComboSelectionMenuListener.Share.DoneButtonClicked();
+        Run(0.1f);
+        return VersusMenuListener.Share;
     }
 
     [Fact]
@@ -102,7 +90,6 @@ public class FightTests : GameTest
     public void J19_BuyHealthAndPower()
     {
         GameConstants.updateCoins(250);
-        Prefab<AlertDialogManager>("SubMenus/AlertDialog");
         VersusMenuListener versus = Versus(GameMode.VersusMode);
         versus.addHealth();
         Assert.Equal("Health Increased! 100 coins deducted.", Object.FindObjectOfType<AlertDialogManager>().descriptionLabel.text);
@@ -176,12 +163,14 @@ public class FightTests : GameTest
         Assert.Equal(fightersKept, GameObject.FindGameObjectWithTag("Player2") != null);
     }
 
+    /// <summary>The opponent combo is the enemy slot folded into 1..6; issue 14 item 5: slot 0 (rank level 22) too.</summary>
     [Theory]
     [InlineData(GameMode.MapMode, 0, 7, 27, 5, 780, 240)]
     [InlineData(GameMode.MapMode, 0, 2, 27, 1, 580, 140)]
     [InlineData(GameMode.MapMode, 0, 2, 28, 2, 580, 140)]
     [InlineData(GameMode.MapMode, 4, 4, 27, 5, 660, 180)]
     [InlineData(GameMode.RankMode, 0, 25, 27, 3, 1000, 100)]
+    [InlineData(GameMode.RankMode, 0, 22, 27, 0, 1000, 100)]
     [InlineData(GameMode.KnockoutMode, 0, 2, 27, 8, 800, 100)]
     [InlineData(GameMode.VersusMode, 0, 9, 27, 1, 1000, 100)]
     public void OpponentAndItsLifeAndGaugeByModeAndLevel(GameMode mode, int continent, int level, int player, int enemy, int life, int gauge)
@@ -194,6 +183,7 @@ public class FightTests : GameTest
         Assert.Equal("Fighter " + enemy, versus.player2Name.text);
         Assert.Equal((life, gauge), ((int)Fighter(enemy).lifePoints, (int)Fighter(enemy).maxGaugePoints));
         Assert.Equal((life / 5000f, gauge / 2000f), (versus.enemyHealth.fillAmount, versus.enemyGauge.fillAmount));
+        Assert.Same(Moves[(enemy + 5) % 6], Fighter(enemy).moves[0].attackMoves[4]);
     }
 
     [Theory]
@@ -208,27 +198,28 @@ public class FightTests : GameTest
         Assert.Equal(shown ? "Opponent giving tough time?" : " ", versus.TutorialMessage.text);
     }
 
+    /// <summary>Issue 14 item 2: a won round of the infinite battle brings the next enemy and its
+    /// mini warm-up, with an ad break every third win; a loss ends the run on the result screen.</summary>
     [Theory]
     [InlineData(2, true)]
     [InlineData(0, false)]
     public void J21_InfiniteBattleRound(int winsBefore, bool adBreak)
     {
         UFE.gameMode = GameMode.MultiEnimies;
-        Close(Open<ComboSelectionMenuListener>(c => c.PlayerMoves = Moves));
-        (GameConstants.ComboNoinMultiEnimies, GameConstants.Totalwins, UFEBridgeScript.instance.enemyIndex) = (3, winsBefore, 2);
-        (UFE.config.player1Character, UFE.config.player2Character) = (Fighter(27), Fighter(2));
-        GameObject model = new GameObject("Fighter2"), controls = new GameObject("Controls") { tag = "GameController" };
-        model.AddComponent<Animator>();
-        StandIn.SetAsset("Players/Fighter2", model);
-        Prefab<MiniWarmUpMenuListener>("SubMenus/MiniWarmUpMenu");
-        DefaultBattleGUI hud = Hud();
-        UFE.EndGame(Fighter(27), Fighter(2));
-        UFEBridgeScript.instance.fightMenuCalled();
+        Screen<ComboSelectionMenuListener>("Menus/ComboSelectionMenu").DoneButtonClicked();
+        Run(4);
+        Object.FindObjectOfType<MiniWarmUpMenuListener>().ResumePlay();
+        Run();
+        (GameConstants.ComboNoinMultiEnimies, GameConstants.Totalwins, InterstitialAd.shownCount) = (3, winsBefore, 0);
+        GameObject controls = new GameObject("Controls") { tag = "GameController" };
+        EndFight(true);
         Run(1);
         MiniWarmUpMenuListener round = Object.FindObjectOfType<MiniWarmUpMenuListener>();
+        DefaultBattleGUI hud = DefaultBattleGUI.Share;
+        Assert.Equal((3, Fighter(3), "Battle"), (UFEBridgeScript.instance.enemyIndex, UFE.config.player2Character, UFE.currentScreen));
         Assert.False(controls.activeSelf || hud.victories.activeSelf || round.ResumeButton.activeSelf);
         Assert.True(round.Player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Entry"));
-        Assert.Same(Moves[2], Fighter(2).moves[0].attackMoves[4]);
+        Assert.Same(Moves[2], Fighter(3).moves[0].attackMoves[4]);
         Run(3.5f);
         Assert.Equal(adBreak, round != null && round.ResumeButton.activeSelf && Time.timeScale == 0);
         Assert.Equal(adBreak ? 1 : 0, InterstitialAd.shownCount);
@@ -237,20 +228,26 @@ public class FightTests : GameTest
         Run();
         Assert.Equal(1, Time.timeScale);
         Assert.True(controls.activeSelf && hud.victories.activeSelf);
-        Assert.Null(Live("MiniWarmUpMenu(Clone)") ?? Live("Fighter2(Clone)"));
+        Assert.Null(Live("MiniWarmUpMenu(Clone)") ?? Live("Fighter3(Clone)"));
+        Assert.Equal("Better luck next time", Result(false).instruction.text);
     }
 
+    /// <summary>A career run typed into the start, from the main menu to the result screen.</summary>
     [Fact]
     public void J22_CareerResult()
     {
-        VersusMenuListener versus = Career(Continent.WORLDMAP_LEVEL1, 4);
-        GameConstants.setUnlockedItems(4);
-        Fight(versus);
-        DefaultVersusModeAfterBattleScreen result = Result(true);
-        Assert.Equal("Level 4 cleared", result.instruction.text);
-        Assert.Equal(5, GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1));
+        Screen<MainMenuListener>("Menus/MainMenu");
+        foreach (string line in new[] { "quickStartButtonClicked", "onClickNorthAmerica", "ItemButtonClicked 1",
+            "drag SelectCells0 finalCells0", "DoneButtonClicked", "nextMatchButtonClicked", "win 2 0.8" })
+        {
+            Program.Apply(line.Split(' '));
+            Run(line.StartsWith("win") ? 4 : 1);
+        }
+        DefaultVersusModeAfterBattleScreen result = Object.FindObjectOfType<DefaultVersusModeAfterBattleScreen>();
+        Assert.Equal("Level 1 cleared", result.instruction.text);
+        Assert.Equal((2, 1), (GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1), GameConstants.getunlockComboSelect(0)));
         Assert.True(result.star3.activeSelf && result.nextBattleButton.activeSelf && result.WatchWonDialogue.activeSelf);
-        Assert.Equal(3, GameConstants.getStarsCount("StarsWORLDMAP_LEVEL1", 4));
+        Assert.Equal(3, GameConstants.getStarsCount("StarsWORLDMAP_LEVEL1", 1));
         Assert.Equal(("150", 150), (result.coinLabel.text, GameConstants.getCoins()));
         Assert.Equal("Cash earned", result.Congrats.text);
     }
@@ -309,12 +306,11 @@ public class FightTests : GameTest
         Assert.True(result.star2.activeSelf && !result.star3.activeSelf && result.WatchWonDialogue.activeSelf);
     }
 
+    /// <summary>Issue 14 item 1: the knockout screen's match 3 is against enemy 3.</summary>
     [Fact]
     public void J24_KnockoutResult()
     {
-        UFEGameConstants.setKnockoutMatchNumber(2);
-        UFEBridgeScript.instance.enemyIndex = 3;
-        Fight(Versus(GameMode.KnockoutMode));
+        Fight(Knockout(2));
         DefaultVersusModeAfterBattleScreen result = Result(true);
         Assert.Equal("You kick out Fighter 3", result.instruction.text);
         Assert.Equal(("20", 20, 3), (result.coinLabel.text, GameConstants.getCoins(), UFEGameConstants.getKnockoutMatchNumber()));
@@ -326,10 +322,7 @@ public class FightTests : GameTest
     [InlineData(false, "KNOCKED OUT !!!", 0)]
     public void KnockoutEndsAtTheLastEnemyOrOnALoss(bool won, string summary, int coins)
     {
-        UFEGameConstants.setKnockoutMatchNumber(7);
-        UFEBridgeScript.instance.enemyIndex = 8;
-        Prefab<KnockoutSummaryManager>("SubMenus/KnockoutEndSummary");
-        Fight(Versus(GameMode.KnockoutMode));
+        Fight(Knockout(7));
         DefaultVersusModeAfterBattleScreen result = Result(won);
         Assert.Equal(summary, Live("KnockoutEndSummary(Clone)").GetComponent<KnockoutSummaryManager>().descriptionLabel.text);
         Assert.Equal((coins, 0), (GameConstants.getCoins(), UFEGameConstants.getKnockoutMatchNumber()));

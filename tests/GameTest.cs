@@ -87,7 +87,13 @@ public abstract class GameTest : IDisposable
         return value;
     }
 
-    /// <summary>Builds a screen the way its prefab would: the listener, placeholders for its fields, then Awake.</summary>
+    /// <summary>Opens the start's prefab of that path, as the game's Instantiate(Resources.Load(path)) does.</summary>
+    protected static T Screen<T>(string path) where T : Component
+    {
+        return ((GameObject)UnityEngine.Object.Instantiate(Resources.Load(path))).GetComponent<T>();
+    }
+
+    /// <summary>A script that no prefab of the start holds: the listener, placeholders for its fields, then Awake.</summary>
     protected static T Open<T>(Action<T> setup = null, int arrayLength = 0) where T : MonoBehaviour
     {
         GameObject root = new GameObject(typeof(T).Name);
@@ -98,14 +104,10 @@ public abstract class GameTest : IDisposable
         return screen;
     }
 
-    /// <summary>Places a prefab for the game's own Instantiate(Resources.Load(path)).</summary>
-    protected static T Prefab<T>(string path, Action<T> setup = null, int arrayLength = 0) where T : MonoBehaviour
+    /// <summary>Ends the running fight as the start's "win [rounds] [life]" / "lose" line does.</summary>
+    protected static void EndFight(bool won, int rounds = 2, float life = 1)
     {
-        GameObject root = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-        StandIn.SetAsset(path, root);
-        T screen = Placeholders.Fill(root.AddComponent<T>(), arrayLength);
-        setup?.Invoke(screen);
-        return screen;
+        Program.Apply(new[] { won ? "win" : "lose", rounds.ToString(), life.ToString(System.Globalization.CultureInfo.InvariantCulture) });
     }
 
     protected static void Run(float seconds = 1f) => StandIn.Run(seconds);

@@ -180,7 +180,7 @@ public class MenuTests : GameTest
         Menu.YoutubeLink();
         Menu.FacebookLink();
         string[] opened = output.ToString().Split('\n').Where(l => l.StartsWith("OpenURL: ")).Select(l => l.Trim()).ToArray();
-        Assert.Equal(new[] { "OpenURL: https://play.google.com/store/apps/details?id=" + Application.identifier, "OpenURL:",
+        Assert.Equal(new[] { "OpenURL: https://play.google.com/store/apps/details?id=" + Application.identifier, "OpenURL: " + AdConstants.developerAccountLink,
             "OpenURL: https://www.youtube.com/channel/EXAMPLE_CHANNEL_ID", "OpenURL: https://www.facebook.com/examplestudio/" }, opened);
         Assert.Equal(new[] { "rateus {}", "moregames {}" }, Analytics.Events);
         MainMenuListener menu = Menu;
@@ -204,7 +204,6 @@ public class MenuTests : GameTest
         CharacterInfoEditor.CharacterInfo me = UFE.config.player1Character = UFE.config.characters[27];
         CharacterInfoEditor.CharacterInfo enemy = UFE.config.player2Character = UFE.config.characters[3];
         UFE.EndGame(won ? me : enemy, won ? enemy : me);
-        Open<DefaultVersusModeAfterBattleScreen>(null, 3);
         Run(4.9f);
         Assert.Null(Live("5StarRatingDialog(Clone)"));
         Run(0.2f);

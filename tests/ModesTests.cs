@@ -7,34 +7,13 @@ using Xunit;
 /// <summary>J26–J34: game modes, rank map, multiplayer, fighters, purchases, outfits, update menu.</summary>
 public class ModesTests : GameTest
 {
-    /// <summary>Gives a prefab object its children; only the one at 'shown' starts active (a lock).</summary>
-    static GameObject Kids(GameObject parent, int count, int shown)
-    {
-        for (int i = 0; i < count; i++)
-        {
-            GameObject child = new GameObject(parent.name + "." + i);
-            child.SetActive(i == shown);
-            child.AddComponent<MeshRenderer>().sharedMaterial = new Material { mainTexture = new Texture() };
-            child.transform.SetParent(parent.transform);
-        }
-        return parent;
-    }
-
     static string Alert() => Live("AlertDialog(Clone)")?.GetComponent<AlertDialogManager>().descriptionLabel.text;
 
-    static MainMenuListener MainMenu() => ((GameObject)Object.Instantiate(Resources.Load("Menus/MainMenu"))).GetComponent<MainMenuListener>();
+    static MainMenuListener MainMenu() => Screen<MainMenuListener>("Menus/MainMenu");
 
     static void Unlocked(GameConstants.WorldLevelGameMode continent, int levels) => PlayerPrefs.SetInt("UnlockedItems" + continent, levels);
 
-    /// <summary>The profile screen: 12 fighter buttons "1".."12" (lock, two markers) in highlight cells.</summary>
-    static UserProfileData Profile() => Open<UserProfileData>(p => p.locks = Enumerable.Range(1, 12).Select(n =>
-    {
-        GameObject cell = new GameObject("cell" + n);
-        cell.AddComponent<Animator>();
-        cell.transform.SetParent(p.transform);
-        Kids(new GameObject(n.ToString()), 3, 0).transform.SetParent(cell.transform);
-        return cell.transform.GetChild(0).GetChild(0).gameObject;
-    }).ToArray());
+    static UserProfileData Profile() => Screen<UserProfileData>("Menus/PlayerProfileMenu");
 
     static GameObject Button(UserProfileData p, int n) => p.locks[n - 1].transform.parent.gameObject;
 
@@ -45,14 +24,14 @@ public class ModesTests : GameTest
         foreach ((string handler, string next) in new[] { ("RankModeSelection", "RankLevelMenu(Clone)"),
             ("backButtonClicked", "MainMenu(Clone)"), ("multiEnemiesButtonClicked", "ComboSelectionMenu(Clone)") })
         {
-            GameModeListener menu = Open<GameModeListener>();
+            GameModeListener menu = Screen<GameModeListener>("Menus/GameModesMenu");
             Run();
             Assert.True(menu.KnockoutDiasableImg.activeSelf);
             Assert.False(menu.InfiniteDiasableImg.activeSelf);
             menu.gameObject.SendMessage(handler);
             Run();
             Assert.NotNull(Live(next));
-            Assert.Null(Live("GameModeListener"));
+            Assert.Null(Live("GameModesMenu(Clone)"));
         }
         Assert.Equal(GameMode.MultiEnimies, UFE.gameMode);
         Assert.True(UFE.player2CPU);
@@ -63,10 +42,9 @@ public class ModesTests : GameTest
     [InlineData(1, 0, true)]
     public void InfiniteBattleNeedsSevenLevelsUnlessModesBought(int levels, int unlockModeButton, bool opens)
     {
-        Prefab<AlertDialogManager>("SubMenus/AlertDialog");
         Unlocked(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1, levels);
         PlayerPrefs.SetInt("UnlockModeBtn_KEY", unlockModeButton);
-        GameModeListener menu = Open<GameModeListener>();
+        GameModeListener menu = Screen<GameModeListener>("Menus/GameModesMenu");
         Run();
         Assert.Equal(!opens, menu.InfiniteDiasableImg.activeSelf);
         menu.multiEnemiesButtonClicked();
@@ -78,7 +56,7 @@ public class ModesTests : GameTest
     static RankMode RankMap(int unlocked)
     {
         PlayerPrefs.SetInt("UnlockedRankLevel", unlocked);
-        return Open<RankMode>(m => { for (int i = 0; i < 8; i++) Kids(m.LevelsButtons[i], 6, 1).name = (i + 1).ToString(); }, 8);
+        return Screen<RankMode>("Menus/RankLevelMenu");
     }
 
     static bool Shown(RankMode map, int level, int child) => map.LevelsButtons[level - 1].transform.GetChild(child).gameObject.activeSelf;
@@ -96,7 +74,7 @@ public class ModesTests : GameTest
         Run();
         Assert.Equal(3, GameConstants.RankMapLevelNo);
         Assert.NotNull(Live("ComboSelectionMenu(Clone)"));
-        Assert.Null(Live("RankMode"));
+        Assert.Null(Live("RankLevelMenu(Clone)"));
     }
 
     [Fact]
@@ -109,18 +87,17 @@ public class ModesTests : GameTest
         map.LevelSelection(map.LevelsButtons[3]);
         Run();
         Assert.Null(Live("ComboSelectionMenu(Clone)"));
-        Assert.NotNull(Live("RankMode"));
+        Assert.NotNull(Live("RankLevelMenu(Clone)"));
     }
 
     /// <summary>The combo selection that opened the next screen, hidden behind it, with its moves.</summary>
-    static void Combos() => Open<ComboSelectionMenuListener>(c => c.PlayerMoves = Enumerable.Range(0, 6).Select(i => new MoveInfo { name = "move" + i }).ToArray())
-        .gameObject.SetActive(false);
+    static void Combos() => Screen<ComboSelectionMenuListener>("Menus/ComboSelectionMenu").gameObject.SetActive(false);
 
     static MultiPlayerMenuListner Multiplayer()
     {
         GameConstants.updateCoins(100);
         Combos();
-        MultiPlayerMenuListner menu = Open<MultiPlayerMenuListner>(m => { m.playerCoins.AddComponent<CoinCollectFx>(); m.opponentsCoins.AddComponent<CoinCollectFx>(); });
+        MultiPlayerMenuListner menu = Screen<MultiPlayerMenuListner>("Menus/MultiplayerMenu");
         for (int i = 0; i < 130 && (i < 2 || !menu.PlayButton.activeSelf); i++)
             Run(0.1f);
         return menu;
@@ -138,19 +115,18 @@ public class ModesTests : GameTest
         Run(5);
         Assert.Equal("Battle", UFE.currentScreen);
         Assert.Same(UFE.config.characters[GameConstants.enemyIndexUpdate], UFE.config.player2Character);
-        Assert.Equal("move0", UFE.config.characters[27].moves[0].attackMoves[7].name);
-        Assert.Null(Live("MultiPlayerMenuListner"));
+        Assert.Equal("Combo1", UFE.config.characters[27].moves[0].attackMoves[7].name);
+        Assert.Null(Live("MultiplayerMenu(Clone)"));
     }
 
     [Fact]
     public void MultiplayerMatchOfflineAlertsAndReturnsToMainMenu()
     {
-        Prefab<AlertDialogManager>("SubMenus/AlertDialog");
         Offline();
         Multiplayer();
         Assert.Equal("Internet conection is Lost ", Alert());
         Assert.NotNull(Live("MainMenu(Clone)"));
-        Assert.Null(Live("MultiPlayerMenuListner"));
+        Assert.Null(Live("MultiplayerMenu(Clone)"));
         Assert.Equal(100, GameConstants.getCoins());
     }
 
@@ -161,7 +137,6 @@ public class ModesTests : GameTest
     [InlineData(true, 2, 50, null)]
     public void MultiplayerEntryNeedsConnectionTwoLevelsAnd50Coins(bool online, int levels, int coins, string alert)
     {
-        Prefab<AlertDialogManager>("SubMenus/AlertDialog");
         if (online) Online(); else Offline();
         Unlocked(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1, levels);
         GameConstants.updateCoins(coins);
@@ -237,7 +212,6 @@ public class ModesTests : GameTest
     [Fact]
     public void J31_UnlockAFighterByTwoAds()
     {
-        Prefab<WatchAddAlertDialogEditePlayer>("SubMenus/UnlockCharacterDialog");
         UserProfileData profile = Profile();
         Run();
         profile.ItemButtonClicked(Button(profile, 4));
@@ -265,7 +239,7 @@ public class ModesTests : GameTest
         menu.AdsBlock();
         menu.restorepurchases();
         Open<IAP_UiManager>().buyIAP_Coins(new GameObject("3"));
-        Open<GameModeListener>().UnlockAllModes2();
+        Screen<GameModeListener>("Menus/GameModesMenu").UnlockAllModes2();
         Profile().UnlockAllCharacters();
         Run();
         string log = output.ToString();
@@ -292,25 +266,7 @@ public class ModesTests : GameTest
         Assert.Equal(value, PlayerPrefs.GetInt(key, -1));
     }
 
-    static Texture own;
-
-    static PlayerCustomization Outfits()
-    {
-        own = new Texture();
-        CharacterInfoEditor.CharacterInfo fighter = UFE.config.characters[27];
-        fighter.Gloves = new Material { mainTexture = own };
-        fighter.Shorts = new Material { mainTexture = own };
-        fighter.Shoes = new Material { mainTexture = own };
-        fighter.Tatoos = new Material { mainTexture = own };
-        return Open<PlayerCustomization>(p =>
-        {
-            p.Previous.AddComponent<Image>();
-            p.startMarker = p.endMarkerGloves = p.endMarkerShorts = new GameObject("marker").transform;
-            foreach (GameObject[] buttons in new[] { p.GlovesButton, p.ShortsButton, p.ShoesButton, p.TattoosButton })
-                for (int i = 0; i < buttons.Length; i++)
-                    Kids(buttons[i], 3, 2).name = (i + 1).ToString();
-        }, 3);
-    }
+    static PlayerCustomization Outfits() => Screen<PlayerCustomization>("Menus/PlayerCustomization");
 
     static GameObject Part(GameObject button, int child) => button.transform.GetChild(child).gameObject;
 
@@ -340,8 +296,8 @@ public class ModesTests : GameTest
     [Fact]
     public void OutfitShortOfCoinsAlertsAndCloseUndoesPreview()
     {
-        Prefab<AlertDialogManager>("SubMenus/AlertDialog");
         GameConstants.updateCoins(99);
+        Texture own = UFE.config.characters[27].Shorts.mainTexture;
         PlayerCustomization outfits = Outfits();
         Run();
         outfits.ShortsSelection(outfits.ShortsButton[2]);
@@ -357,14 +313,13 @@ public class ModesTests : GameTest
         Assert.NotNull(Live("MainMenu(Clone)"));
     }
 
+    /// <summary>Issue 14 item 6: what the update menu sells also reaches the versus screen and player 1.</summary>
     [Fact]
     public void J34_UpdateMenu()
     {
         GameConstants.updateCoins(100);
-        Prefab<UpdateMenuScript>("Menus/UpdateMenu");
-        Prefab<AddStaminaDialogListener>("SubMenus/AddStaminaDialog");
         Combos();
-        VersusMenuListener versus = Open<VersusMenuListener>();
+        VersusMenuListener versus = Screen<VersusMenuListener>("SubMenus/VersusMenu");
         versus.UpdateBtn();
         Run();
         UpdateMenuScript menu = UpdateMenuScript.Share;
@@ -385,5 +340,6 @@ public class ModesTests : GameTest
         Run();
         Assert.True(versus.gameObject.activeSelf);
         Assert.Null(Live("UpdateMenu(Clone)"));
+        Assert.Equal(("60%", "23%", 1150f, 60f), (versus.PlayerPercentage.text, versus.PlayerHealthPercentage.text, UFE.config.player1Character.lifePoints, GameConstants.PlayerStamina));
     }
 }

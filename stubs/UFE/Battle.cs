@@ -14,6 +14,7 @@ public abstract class InputTouchControllerBridge : MonoBehaviour
 
 public class DefaultBattleGUI : MonoBehaviour
 {
+    [System.Serializable]
     public class PlayerGUI
     {
         public Image lifeBar;

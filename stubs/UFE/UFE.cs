@@ -1,6 +1,7 @@
 // Stands in for the Universal Fighting Engine (UFE) asset: the static UFE front, its global
 // configuration and enums. It runs no fight; it records what it is told (screen, CPU flags,
-// sound and music state) and the host ends a fight with EndGame.
+// sound and music state), shows the battle GUI at StartGame, and the host ends a fight with
+// EndGame, which then shows the after-battle screen.
 using System;
 using UnityEngine;
 using CharacterInfo = CharacterInfoEditor.CharacterInfo;
@@ -40,6 +41,10 @@ public static class UFE
     public static string currentScreen;
     public static bool player1CPU, player2CPU;
     public static bool canvasScalerEnabled = true;
+    /// <summary>Stand-in only: the prefabs the host gives for the battle GUI and the after-battle screen.</summary>
+    public static GameObject battleGUI, afterBattleScreen;
+    static GameObject battle;
+    static int battlesStarted;
     /// <summary>The music clip set by PlayMusic; it plays only while config.music is on.</summary>
     public static AudioClip currentMusic;
     public static bool isMusicPlaying;
@@ -96,13 +101,25 @@ public static class UFE
 
     public static void StartStoryModeOpeningScreen() { currentScreen = "StoryModeOpening"; }
 
-    /// <summary>Starts a battle between config.player1Character and config.player2Character.</summary>
-    public static void StartGame() { currentScreen = "Battle"; }
+    /// <summary>Starts a battle between config.player1Character and config.player2Character and
+    /// shows a new battle GUI, unless the last one is still up.</summary>
+    public static void StartGame()
+    {
+        currentScreen = "Battle";
+        battlesStarted++;
+        if (battle != null && battle.activeSelf) return;
+        if (battle != null) UnityEngine.Object.Destroy(battle);
+        if (battleGUI != null) battle = UnityEngine.Object.Instantiate(battleGUI);
+    }
 
-    /// <summary>Stand-in only: the host ends the running fight with this result.</summary>
+    /// <summary>Stand-in only: the host ends the running fight with this result. Unless a
+    /// handler of OnGameEnds started another battle, the after-battle screen shows.</summary>
     public static void EndGame(CharacterInfo winner, CharacterInfo loser)
     {
         currentScreen = "VersusModeAfterBattle";
+        int started = battlesStarted;
         if (OnGameEnds != null) OnGameEnds(winner, loser);
+        if (battlesStarted == started && afterBattleScreen != null)
+            UnityEngine.Object.Instantiate(afterBattleScreen).GetComponent<UFEScreen>().OnShow();
     }
 }
