@@ -32,9 +32,7 @@ public static class Prefabs
                 button.AddComponent<Image>();
                 button.AddComponent<Animator>().enabled = false;
                 l.locks[i] = Child(button, "Lock");
-                Stars stars = Child(button, "Stars").AddComponent<Stars>();
-                stars.StarsKey = "Stars";
-                stars.stars = Children(stars.gameObject, 3);
+                Stars(button, "Stars");
             }
         });
         // Six combo cells (item "1".."6" as child 0, lock as child 1; Combo1's open), three slots
@@ -56,13 +54,14 @@ public static class Prefabs
         combos.PlayerMoves = Enumerable.Range(1, 6).Select(i => new MoveInfo { name = "Combo" + i, animationClip = new AnimationClip { name = "Combo" + i } }).ToArray();
         Screen<ComboShowListener>("Menus/ComboShow", 6, s => Child(s.gameObject, "ParticlePoint").tag = "instantiate_point");
         Screen<GameModeListener>("Menus/GameModesMenu");
-        // 30 rank buttons "1".."30": passed marker, lock (shown), two parts, two current markers.
+        // 30 rank buttons "1".."30": passed marker, lock (shown), two parts, two current markers, stars.
         Screen<RankMode>("Menus/RankLevelMenu", 30, m =>
         {
             for (int i = 0; i < 30; i++)
             {
                 m.LevelsButtons[i].name = (i + 1).ToString();
                 Children(m.LevelsButtons[i], 6, 1);
+                Stars(m.LevelsButtons[i], "RankStars");
             }
         });
         Screen<MultiPlayerMenuListner>("Menus/MultiplayerMenu", 0, m =>
@@ -142,6 +141,14 @@ public static class Prefabs
         T screen = Placeholders.Fill(Root<T>(path), arrayLength);
         layout?.Invoke(screen);
         return screen;
+    }
+
+    /// <summary>A level button's three stars, read under that key.</summary>
+    static void Stars(GameObject button, string key)
+    {
+        Stars stars = Child(button, "Stars").AddComponent<Stars>();
+        stars.StarsKey = key;
+        stars.stars = Children(stars.gameObject, 3);
     }
 
     static GameObject Child(GameObject parent, string name)

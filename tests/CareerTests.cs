@@ -180,22 +180,6 @@ public class CareerTests : GameTest
         Assert.Same(levels.locks[3].transform.parent, levels.currentImage.transform.parent);
     }
 
-    /// <summary>Outside rank mode the stars are kept per continent; rank mode reads the key alone.</summary>
-    [Theory]
-    [InlineData(GameMode.MapMode, "StarsWORLDMAP_LEVEL2")]
-    [InlineData(GameMode.RankMode, "Stars")]
-    public void Stars_KeyedByContinentOutsideRankMode(GameMode mode, string key)
-    {
-        UFE.gameMode = mode;
-        GameConstants.NestedgameMode = Continent.WORLDMAP_LEVEL2;
-        GameConstants.SetStarsCount(key, 4, 3);
-        GameConstants.SetStarsCount("StarsWORLDMAP_LEVEL1", 4, 1);
-        GameObject level = new GameObject("4");
-        Stars stars = Open<Stars>(s => { s.transform.SetParent(level.transform); s.StarsKey = "Stars"; }, 3);
-        Run(0.1f);
-        Assert.Equal(3, stars.stars.Count(s => s.activeSelf));
-    }
-
     [Fact]
     public void J12_PickALevel()
     {

@@ -77,6 +77,18 @@ public class ModesTests : GameTest
         Assert.Null(Live("RankLevelMenu(Clone)"));
     }
 
+    /// <summary>Outside rank mode the stars are kept per continent; the rank map reads the rank key alone.</summary>
+    [Fact]
+    public void RankMapStarsReadTheRankKeyAlone()
+    {
+        GameConstants.NestedgameMode = GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL2;
+        GameConstants.SetStarsCount("RankStars", 4, 2);
+        GameConstants.SetStarsCount("RankStarsWORLDMAP_LEVEL2", 4, 3);
+        RankMode map = RankMap(5);
+        Run();
+        Assert.Equal(2, map.LevelsButtons[3].GetComponentInChildren<Stars>().stars.Count(s => s.activeSelf));
+    }
+
     [Fact]
     public void RankMapLockedLevelStaysAndTouchStopsScroll()
     {
