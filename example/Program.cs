@@ -23,15 +23,21 @@ public static class Program
         PrintState();
         string line;
         while ((line = Console.ReadLine()) != null)
-        {
-            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 0)
-                continue;
-            Console.WriteLine("> " + line);
-            Apply(words);
-            StandIn.Run(words[0] == "win" || words[0] == "lose" ? 4f : 1f);
-            PrintState();
-        }
+            if (Type(line))
+                PrintState();
+    }
+
+    /// <summary>One typed line: applied, then a second of frames runs (four after a fight's end).
+    /// False for a blank line, which does nothing.</summary>
+    public static bool Type(string line)
+    {
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return false;
+        Console.WriteLine("> " + line);
+        Apply(words);
+        StandIn.Run(words[0] == "win" || words[0] == "lose" ? 4f : 1f);
+        return true;
     }
 
     /// <summary>
@@ -181,14 +187,15 @@ public static class Program
     static object Field(GameObject root, string name)
     {
         string arrayName = name.TrimEnd("0123456789".ToCharArray());
+        int index = arrayName == name ? 0 : int.Parse(name.Substring(arrayName.Length));
         foreach (MonoBehaviour behaviour in root.GetComponents<MonoBehaviour>())
         {
             FieldInfo field = behaviour.GetType().GetField(name);
             if (field != null && !field.FieldType.IsArray && field.GetValue(behaviour) is UnityEngine.Object value && value)
                 return value;
             FieldInfo array = arrayName == name ? null : behaviour.GetType().GetField(arrayName);
-            if (array != null && array.GetValue(behaviour) is Array items && int.Parse(name.Substring(arrayName.Length)) < items.Length)
-                return items.GetValue(int.Parse(name.Substring(arrayName.Length)));
+            if (array != null && array.GetValue(behaviour) is Array items && index < items.Length)
+                return items.GetValue(index);
         }
         return null;
     }

@@ -239,10 +239,7 @@ public class FightTests : GameTest
         Screen<MainMenuListener>("Menus/MainMenu");
         foreach (string line in new[] { "quickStartButtonClicked", "onClickNorthAmerica", "ItemButtonClicked 1",
             "drag SelectCells0 finalCells0", "DoneButtonClicked", "nextMatchButtonClicked", "win 2 0.8" })
-        {
-            Program.Apply(line.Split(' '));
-            Run(line.StartsWith("win") ? 4 : 1);
-        }
+            Program.Type(line);
         DefaultVersusModeAfterBattleScreen result = Object.FindObjectOfType<DefaultVersusModeAfterBattleScreen>();
         Assert.Equal("Level 1 cleared", result.instruction.text);
         Assert.Equal((2, 1), (GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1), GameConstants.getunlockComboSelect(0)));
