@@ -111,14 +111,16 @@ public static class Program
     }
 
     /// <summary>Drops the item of one drag-and-drop cell (a field and index, e.g. SelectCells0) on
-    /// another, as the cells do: a disabled cell takes no drop, and the dropped item becomes the
-    /// cell's first child, swapping with the item there.</summary>
+    /// another, as the cells do: a disabled cell takes no drop, a shown lock (the cell's "Lock"
+    /// child) covers its item, and the dropped item becomes the cell's first child, swapping with
+    /// the item there.</summary>
     static void Drag(string from, string to)
     {
         GameObject root = Roots().Reverse().FirstOrDefault(r => Field(r, from) is GameObject && Field(r, to) is GameObject);
         DragAndDropCell source = root == null ? null : ((GameObject)Field(root, from)).GetComponent<DragAndDropCell>();
         DragAndDropCell target = root == null ? null : ((GameObject)Field(root, to)).GetComponent<DragAndDropCell>();
-        DragAndDropItem item = source != null && target != null && target.enabled ? source.GetItem() : null;
+        bool locked = source != null && source.gameObject.GetComponentsInChildren<Transform>(true).Any(t => t.name == "Lock" && t.gameObject.activeSelf);
+        DragAndDropItem item = source != null && target != null && target.enabled && !locked ? source.GetItem() : null;
         if (item == null)
         {
             Console.WriteLine("nothing to drag from " + from + " to " + to);

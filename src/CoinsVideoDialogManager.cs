@@ -48,10 +48,8 @@ public class CoinsVideoDialogManager : MonoBehaviour
     public void okButtonClicked()
     {
         Debug.Log("ok button taped on alertbox");
-        if (CoinsVideoDialogConfirmButtonClicked != null)
-        {
-            CoinsVideoDialogConfirmButtonClicked();
-        }
+        // OK shows no video: like close, it leaves nothing waiting for one.
+        CoinsVideoDialogConfirmButtonClicked = null;
        
         Destroy(this.transform.root.gameObject);
     }

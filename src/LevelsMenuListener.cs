@@ -315,8 +315,8 @@ public class LevelsMenuListener : MonoBehaviour {
     }
 
 	/// <summary>
-	/// The level reward is asked for only when the dialog's watch button is pressed; its close
-	/// button clears the subscriber.
+	/// The level reward is asked for only when the dialog's watch button is pressed; its OK and
+	/// close buttons clear the subscriber.
 	/// </summary>
 	public void VideoButtonClick(){
 		GameObject uiScreen = Instantiate(Resources.Load("SubMenus/UnlockLevelDialog")) as GameObject;

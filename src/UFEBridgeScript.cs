@@ -55,7 +55,7 @@ public class UFEBridgeScript : MonoBehaviour
 
     /// <summary>
     /// Keeps the names of both fighters; a player win also counts towards Totalwins and, in the
-    /// infinite battle, brings the next enemy and its round.
+    /// infinite battle, brings the next enemy (after slot 26 the first again) and its round.
     /// </summary>
     void OnGameEnds(CharacterInfoEditor.CharacterInfo winner, CharacterInfoEditor.CharacterInfo loser)
     {
@@ -66,6 +66,9 @@ public class UFEBridgeScript : MonoBehaviour
             if (UFE.gameMode == GameMode.MultiEnimies)
             {
                 GameConstants.enemyIndexUpdate++;
+                // Slots from 27 on are the player's fighters: after the last enemy, back to the first.
+                if (GameConstants.enemyIndexUpdate > 26)
+                    GameConstants.enemyIndexUpdate = GameConstants.getCurrentPlayer() == 27 ? 2 : 1;
                 enemyIndex = GameConstants.enemyIndexUpdate;
                 selectEnemy();
                 fightMenuCalled();

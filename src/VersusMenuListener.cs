@@ -428,7 +428,7 @@ public class VersusMenuListener : MonoBehaviour {
                 }
                 else
                 {
-                    GameConstants.PlayerStamina += 10f;
+                    GameConstants.PlayerStamina = GameConstants.getStamina(GameConstants.getCurrentPlayer()) + 10f;
                     Debug.Log("/////////////////////maxGaugePoints   " + GameConstants.PlayerStamina);
 
 
@@ -437,8 +437,7 @@ public class VersusMenuListener : MonoBehaviour {
 
 
                     GameObject.FindGameObjectWithTag("Header").GetComponent<HeaderMenuListener>().updateCoins();
-                    // The bar follows PlayerStamina, so after the level 2/3 override a purchase
-                    // goes from 60 to 70 whatever the stored value was.
+                    // The bought 10 goes on the stored power that the bar shows, also on levels 2 and 3.
                     ownGauge.fillAmount = GameConstants.PlayerStamina / 100f;
                     AlertDialogManager.descriptionText = "Power Increased! 100 coins deducted.";
                     UnityEngine.Object.Instantiate(Resources.Load("SubMenus/AlertDialog"));

@@ -268,14 +268,17 @@ public class CareerTests : GameTest
         Assert.False(GameConstants.LevelUnlockButton);
     }
 
-    /// <summary>Issue 14 item 3: a closed unlock dialog asks for no level; the next free-coins video pays 100.</summary>
-    [Fact]
-    public void ClosedUnlockDialog_LeavesTheNextVideoPayingCoins()
+    /// <summary>Issue 14 item 3 and issue 17 item 1: an unlock dialog closed or left by OK asks for no
+    /// level; the next free-coins video pays 100.</summary>
+    [Theory]
+    [InlineData("closeButtonClicked")]
+    [InlineData("okButtonClicked")]
+    public void ClosedUnlockDialog_LeavesTheNextVideoPayingCoins(string button)
     {
         Unlocked(0, 3);
         Levels().VideoButtonClick();
         Run(0.1f);
-        CoinsVideoDialogManager.Share.closeButtonClicked();
+        CoinsVideoDialogManager.Share.SendMessage(button);
         Run(0.1f);
         HeaderMenuListener.Share.WatchVideoAdsClicked();
         Assert.Equal((100, 3), (GameConstants.getCoins(), GameConstants.getUnlockedItems(Continent.WORLDMAP_LEVEL1)));

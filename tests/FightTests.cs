@@ -86,9 +86,13 @@ public class FightTests : GameTest
         Assert.False(versus.TutorialImage.enabled || versus.SkipButton.activeSelf);
     }
 
-    [Fact]
-    public void J19_BuyHealthAndPower()
+    /// <summary>Issue 17 item 3: on level 2, whose fight power is 60, the bought 10 still goes on the stored 50.</summary>
+    [Theory]
+    [InlineData(0)]
+    [InlineData(2)]
+    public void J19_BuyHealthAndPower(int level)
     {
+        GameConstants.MapLevelNo = level;
         GameConstants.updateCoins(250);
         VersusMenuListener versus = Versus(GameMode.VersusMode);
         versus.addHealth();
@@ -199,27 +203,28 @@ public class FightTests : GameTest
     }
 
     /// <summary>Issue 14 item 2: a won round of the infinite battle brings the next enemy and its
-    /// mini warm-up, with an ad break every third win; a loss ends the run on the result screen.</summary>
+    /// mini warm-up, with an ad break every third win; a loss ends the run on the result screen.
+    /// Issue 17 item 2: after the last enemy slot (26) fighter 27 meets the first enemy (2) again.</summary>
     [Theory]
-    [InlineData(2, true)]
-    [InlineData(0, false)]
-    public void J21_InfiniteBattleRound(int winsBefore, bool adBreak)
+    [InlineData(2, true, 2, 3)]
+    [InlineData(0, false, 26, 2)]
+    public void J21_InfiniteBattleRound(int winsBefore, bool adBreak, int enemyBefore, int next)
     {
         UFE.gameMode = GameMode.MultiEnimies;
         Screen<ComboSelectionMenuListener>("Menus/ComboSelectionMenu").DoneButtonClicked();
         Run(4);
         Object.FindObjectOfType<MiniWarmUpMenuListener>().ResumePlay();
         Run();
-        (GameConstants.ComboNoinMultiEnimies, GameConstants.Totalwins, InterstitialAd.shownCount) = (3, winsBefore, 0);
+        (GameConstants.ComboNoinMultiEnimies, GameConstants.Totalwins, InterstitialAd.shownCount, GameConstants.enemyIndexUpdate) = (3, winsBefore, 0, enemyBefore);
         GameObject controls = new GameObject("Controls") { tag = "GameController" };
         EndFight(true);
         Run(1);
         MiniWarmUpMenuListener round = Object.FindObjectOfType<MiniWarmUpMenuListener>();
         DefaultBattleGUI hud = DefaultBattleGUI.Share;
-        Assert.Equal((3, Fighter(3), "Battle"), (UFEBridgeScript.instance.enemyIndex, UFE.config.player2Character, UFE.currentScreen));
+        Assert.Equal((next, Fighter(next), "Battle"), (UFEBridgeScript.instance.enemyIndex, UFE.config.player2Character, UFE.currentScreen));
         Assert.False(controls.activeSelf || hud.victories.activeSelf || round.ResumeButton.activeSelf);
         Assert.True(round.Player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Entry"));
-        Assert.Same(Moves[2], Fighter(3).moves[0].attackMoves[4]);
+        Assert.Same(Moves[2], Fighter(next).moves[0].attackMoves[4]);
         Run(3.5f);
         Assert.Equal(adBreak, round != null && round.ResumeButton.activeSelf && Time.timeScale == 0);
         Assert.Equal(adBreak ? 1 : 0, InterstitialAd.shownCount);
@@ -228,7 +233,7 @@ public class FightTests : GameTest
         Run();
         Assert.Equal(1, Time.timeScale);
         Assert.True(controls.activeSelf && hud.victories.activeSelf);
-        Assert.Null(Live("MiniWarmUpMenu(Clone)") ?? Live("Fighter3(Clone)"));
+        Assert.Null(Live("MiniWarmUpMenu(Clone)") ?? Live("Fighter" + next + "(Clone)"));
         Assert.Equal("Better luck next time", Result(false).instruction.text);
     }
 
