@@ -75,7 +75,7 @@ public class AdmobAdsManager : MonoBehaviour
 
         if (GUI.Button(rect3, "Show\nVideo"))
         {
-            this.RequestVideoAd();
+            this.ShowVideoAd();
         }
 
         Rect rect4 = new Rect(firstcolumnpos, 0.575f * Screen.height, sizex, sizey);
@@ -225,8 +225,8 @@ public class AdmobAdsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A new interstitial load starts whether or not one was shown, so the next call can find one
-    /// ready.
+    /// With nothing loaded a new load starts; a shown interstitial is reloaded once it closes, so the
+    /// next call can find one ready.
     /// </summary>
     public void ShowInterstitial()
     {
@@ -240,9 +240,8 @@ public class AdmobAdsManager : MonoBehaviour
         }
         else
         {
-
+            RequestInterstitial();
         }
-        RequestInterstitial();
 
     }
     public void ShowVideoAd()
@@ -257,11 +256,8 @@ public class AdmobAdsManager : MonoBehaviour
         }
         else
         {
-
+            RequestVideoAd();
         }
-
-
-        RequestVideoAd();
 
     }
     public void ShowRewardedAd()
@@ -317,7 +313,8 @@ public class AdmobAdsManager : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
-
+        // Reloads the closed one, the video or the interstitial, as after a rewarded ad's close.
+        if (sender == this.video) RequestVideoAd(); else RequestInterstitial();
     }
 
     public void HandleInterstitialLeftApplication(object sender, EventArgs args)

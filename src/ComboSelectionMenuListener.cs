@@ -437,6 +437,7 @@ public class ComboSelectionMenuListener : MonoBehaviour
             isInternetConnected = true;
              action(true);
         }
+        www.Dispose();
     }
 
     IEnumerator InternetCheck()

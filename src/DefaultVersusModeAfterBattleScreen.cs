@@ -470,6 +470,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
             }
 
             GameConstants.updateCoins(GameConstants.getCoins() + randomCoins);
+            coinLabel.text = string.Empty + randomCoins;
         }
         if (UFE.gameMode == GameMode.MultiPlayerMode)
         {
@@ -482,7 +483,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 			CoinsImage [2].transform.GetChild (1).gameObject.SetActive (false);
 			randomCoins = 150;
 			GameConstants.updateCoins (GameConstants.getCoins () + randomCoins);
-		
+			coinLabel.text = string.Empty + randomCoins;
 		}
     
 

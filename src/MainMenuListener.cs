@@ -336,6 +336,7 @@ public class MainMenuListener : MonoBehaviour {
 			isInternetConnected = true;
 			action.Invoke(true);
 		}       
+		www.Dispose();
 	}
 
 	/// <summary>

@@ -93,6 +93,9 @@ public class MiniWarmUpMenuListener : MonoBehaviour
         }
         DefaultBattleGUI.Share.victories.SetActive(true);
 
+        GameObject.FindGameObjectWithTag("HUD").transform.GetChild(18).gameObject.SetActive(true);
+        GameObject.FindGameObjectWithTag("HUD").transform.GetChild(19).gameObject.SetActive(true);
+
         Destroy(transform.root.gameObject);
 
     }

@@ -84,7 +84,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour {
 	
 	//PRIVATE FUNCTIONS END
 
-	void onDestroy(){
+	void OnDestroy(){
 		if(Application.loadedLevelName.Equals("Football_Match")){
 			joystick.SetActive(true);
 		}

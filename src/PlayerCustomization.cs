@@ -180,7 +180,7 @@ public class PlayerCustomization : MonoBehaviour {
 
     void Update()
     {
-        float distCovered = (Time.time - startTime) * speed * Time.deltaTime;
+        float distCovered = (Time.time - startTime) * speed;
 
         // Fraction of journey completed equals current distance divided by total distance.
         float fracJourney = distCovered / journeyLength;
@@ -448,7 +448,7 @@ public class PlayerCustomization : MonoBehaviour {
             endMarker = endTattooMarker;
             journeyLength = Vector3.Distance(startMarker.position, endMarker.position);
         }
-        
+        startTime = Time.time;
         Previous = CurrentHeaderButton;
         
     }

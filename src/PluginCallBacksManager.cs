@@ -52,12 +52,13 @@ public class PluginCallBacksManager : MonoBehaviour
                 GameObject UnlockImage = GameObject.Find("UnlockImage");
 
 
-                // Below 30 the marker moves onto the next locked level; from 30 on it is hidden.
-                if (LevelNo < 30)
+                // Below 30 the marker moves onto the next locked level; from 30 on, or with no such
+                // level on screen, it is hidden (it may be hidden already).
+                if (LevelNo < 30 && LockedLevel != null)
                 {
                     UnlockImage.transform.position = LockedLevel.transform.position;
                 }
-                else
+                else if (UnlockImage != null)
                     UnlockImage.SetActive(false);
             }
 
@@ -138,6 +139,7 @@ public class PluginCallBacksManager : MonoBehaviour
     {
         AndroidJavaObject sdkObj = new AndroidJavaObject("com.dragonfight.MyAd");
         sdkObj.CallStatic("showrew");
+        sdkObj.Dispose();
     }
 
     public void resumetime()

@@ -80,10 +80,7 @@ public class SoundEffectManager : MonoBehaviour {
     }
     public void stopHeartBeatSound()
     {
-        if (ControllerScript.isSoundOn())
-        {
-            heartBeatSound.Stop();
-        }
+        heartBeatSound.Stop();
     }
 
     public void playPlayerDeathSound()

@@ -150,7 +150,8 @@ public class UpdateMenuScript : MonoBehaviour {
 				if (VersusMenuListener.Share != null) {
 			VersusMenuListener.Share.transform.root.gameObject.SetActive(true);
 						} 
-		Destroy(transform.root.gameObject);
+		// Hidden, not destroyed, so the Invoke above still runs; the method it calls destroys the menu.
+		transform.root.gameObject.SetActive(false);
 	}
 
 	public void ButtonSound(AudioClip ButtonSound) {

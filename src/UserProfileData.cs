@@ -425,7 +425,7 @@ public class UserProfileData : MonoBehaviour
         GameConstants.unlockItem("Player" + (this.buttonNumber + 26));
          for (int i = 0; i < locks.Length; i++)
         {
-            if (GameConstants.isItemUnlocked("Player" + (i + 27)))
+            if (locks[i] != null && GameConstants.isItemUnlocked("Player" + (i + 27)))
             {
                     Destroy(locks[i].gameObject);
             }

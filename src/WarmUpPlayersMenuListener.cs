@@ -47,8 +47,6 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
     {
         Debug.Log("Awake warm up");
         Share = this;
-        // Schedules StartGame with no delay. StartGame destroys this menu and both fighters.
-        Invoke("StartGame", 0.0f);
 
         // Every stage is hidden here, and Start turns one back on at random.
         for (int i = 0; i < HeaderMenuListener.Share.stages.Length; i++)

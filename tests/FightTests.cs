@@ -40,11 +40,11 @@ public class FightTests : GameTest
         return Versus(GameMode.MapMode);
     }
 
-    /// <summary>The Fight button: the warm-up starts the fight through UFEBridgeScript.fightMenuCalled.</summary>
+    /// <summary>The Fight button: the warm-up (tunnel 8 s, fighters 7 s) starts the fight through UFEBridgeScript.fightMenuCalled.</summary>
     static void Fight(VersusMenuListener versus)
     {
         versus.nextMatchButtonClicked();
-        Run();
+        Run(15.5f);
     }
 
     /// <summary>The fight ends (rounds won and life left, for a win) and UFE shows the result screen; 4 s pass.</summary>
@@ -121,6 +121,7 @@ public class FightTests : GameTest
         Assert.Null(Live("AlertDialog(Clone)"));
     }
 
+    /// <summary>Issue 21 item 7: the warm-up's tunnel and fighter cutscene plays before the fight.</summary>
     [Fact]
     public void J20_ToTheFight()
     {
@@ -134,7 +135,11 @@ public class FightTests : GameTest
         }
         Assert.Equal("Fighter 0", versus.player2Name.text);
         Assert.Equal("Fighter0(Clone)", GameObject.FindGameObjectWithTag("Player2").name);
-        Fight(versus);
+        versus.nextMatchButtonClicked();
+        Run(14.5f);
+        Assert.NotEqual("Battle", UFE.currentScreen);
+        Assert.True(GameObject.FindGameObjectWithTag("Player2").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Situps"));
+        Run();
         Assert.Equal("Battle", UFE.currentScreen);
         Assert.Equal((Fighter(27), Fighter(0)), (UFE.config.player1Character, UFE.config.player2Character));
         Assert.Equal(2, PlayerPrefs.GetInt("FirstPlay"));
@@ -204,7 +209,8 @@ public class FightTests : GameTest
 
     /// <summary>Issue 14 item 2: a won round of the infinite battle brings the next enemy and its
     /// mini warm-up, with an ad break every third win; a loss ends the run on the result screen.
-    /// Issue 17 item 2: after the last enemy slot (26) fighter 27 meets the first enemy (2) again.</summary>
+    /// Issue 17 item 2: after the last enemy slot (26) fighter 27 meets the first enemy (2) again.
+    /// Issue 21 item 3: a round without an ad break shows the HUD widgets 18 and 19 again.</summary>
     [Theory]
     [InlineData(2, true, 2, 3)]
     [InlineData(0, false, 26, 2)]
@@ -232,7 +238,7 @@ public class FightTests : GameTest
             round.ResumePlay();
         Run();
         Assert.Equal(1, Time.timeScale);
-        Assert.True(controls.activeSelf && hud.victories.activeSelf);
+        Assert.True(controls.activeSelf && hud.victories.activeSelf && hud.transform.GetChild(18).gameObject.activeSelf && hud.transform.GetChild(19).gameObject.activeSelf);
         Assert.Null(Live("MiniWarmUpMenu(Clone)") ?? Live("Fighter" + next + "(Clone)"));
         Assert.Equal("Better luck next time", Result(false).instruction.text);
     }

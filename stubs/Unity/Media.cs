@@ -136,7 +136,7 @@ public class Collision
 }
 
 /// <summary>No Android here: it prints the Java class and each call.</summary>
-public class AndroidJavaObject
+public class AndroidJavaObject : IDisposable
 {
     readonly string className;
     public AndroidJavaObject(string className, params object[] args)
@@ -145,4 +145,6 @@ public class AndroidJavaObject
         Console.WriteLine("AndroidJavaObject " + className);
     }
     public void CallStatic(string methodName, params object[] args) => Console.WriteLine("AndroidJavaObject " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+    /// <summary>No Java reference is held, so there is nothing to release.</summary>
+    public void Dispose() { }
 }

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine;
 
-public class WWW
+public class WWW : IDisposable
 {
     static HttpClient client;
     static IWebProxy clientProxy;
@@ -53,4 +53,6 @@ public class WWW
     public string error => isDone ? failure : null;
     public byte[] bytes => isDone ? data ?? new byte[0] : new byte[0];
     public string text => Encoding.UTF8.GetString(bytes);
+    /// <summary>The response is released when the download ends, so there is nothing left to free.</summary>
+    public void Dispose() { }
 }
