@@ -32,7 +32,7 @@ public class AdsTests : GameTest
     }
 
     /// <summary>The state's codes are tried in order until one shows; unknown codes show nothing. Once ads
-    /// are bought only rewarded ads (codes 9, 12; issue 14 item 7: in any state) show; a rewarded state
+    /// are bought only rewarded ads (codes 9, 12, in any state) show; a rewarded state
     /// where nothing shows still rewards (the fallback).</summary>
     [Theory]
     [InlineData(States.OnBecomeActive, "onBecomeActive", null, false, "0/0//0")]

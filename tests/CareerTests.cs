@@ -66,7 +66,7 @@ public class CareerTests : GameTest
         Assert.True(map.CompletedEurope.enabled && map.NewImageAsia.enabled && !map.NewImageEurope.enabled);
     }
 
-    /// <summary>Issue 9 item 1: each continent's congratulation checks its own count, so it still
+    /// <summary>Each continent's congratulation checks its own count, so it still
     /// shows once the previous continents' last levels are won (their counts past 7).</summary>
     [Theory]
     [InlineData(1)]
@@ -226,7 +226,7 @@ public class CareerTests : GameTest
     }
 
     /// <summary>AI difficulty by level; levels above 25 beyond the best played also raise the saved best and send LevelNumber.
-    /// Issue 14 item 4: level 30, the last button, opens its combo selection.</summary>
+    /// Level 30, the last button, opens its combo selection.</summary>
     [Theory]
     [InlineData(4, AIDifficultyLevel.Normal, false)]
     [InlineData(5, AIDifficultyLevel.Hard, false)]
@@ -268,7 +268,7 @@ public class CareerTests : GameTest
         Assert.False(GameConstants.LevelUnlockButton);
     }
 
-    /// <summary>Issue 14 item 3 and issue 17 item 1: an unlock dialog closed or left by OK asks for no
+    /// <summary>An unlock dialog closed or left by OK asks for no
     /// level; the next free-coins video pays 100.</summary>
     [Theory]
     [InlineData("closeButtonClicked")]

@@ -86,7 +86,7 @@ public class FightTests : GameTest
         Assert.False(versus.TutorialImage.enabled || versus.SkipButton.activeSelf);
     }
 
-    /// <summary>Issue 17 item 3: on level 2, whose fight power is 60, the bought 10 still goes on the stored 50.</summary>
+    /// <summary>On level 2, whose fight power is 60, the bought 10 still goes on the stored 50.</summary>
     [Theory]
     [InlineData(0)]
     [InlineData(2)]
@@ -121,7 +121,7 @@ public class FightTests : GameTest
         Assert.Null(Live("AlertDialog(Clone)"));
     }
 
-    /// <summary>Issue 21 item 7: the warm-up's tunnel and fighter cutscene plays before the fight.</summary>
+    /// <summary>The warm-up's tunnel and fighter cutscene plays before the fight.</summary>
     [Fact]
     public void J20_ToTheFight()
     {
@@ -172,7 +172,7 @@ public class FightTests : GameTest
         Assert.Equal(fightersKept, GameObject.FindGameObjectWithTag("Player2") != null);
     }
 
-    /// <summary>The opponent combo is the enemy slot folded into 1..6; issue 14 item 5: slot 0 (rank level 22) too.</summary>
+    /// <summary>The opponent combo is the enemy slot folded into 1..6, slot 0 (rank level 22) too.</summary>
     [Theory]
     [InlineData(GameMode.MapMode, 0, 7, 27, 5, 780, 240)]
     [InlineData(GameMode.MapMode, 0, 2, 27, 1, 580, 140)]
@@ -207,10 +207,10 @@ public class FightTests : GameTest
         Assert.Equal(shown ? "Opponent giving tough time?" : " ", versus.TutorialMessage.text);
     }
 
-    /// <summary>Issue 14 item 2: a won round of the infinite battle brings the next enemy and its
+    /// <summary>A won round of the infinite battle brings the next enemy and its
     /// mini warm-up, with an ad break every third win; a loss ends the run on the result screen.
-    /// Issue 17 item 2: after the last enemy slot (26) fighter 27 meets the first enemy (2) again.
-    /// Issue 21 item 3: a round without an ad break shows the HUD widgets 18 and 19 again.</summary>
+    /// After the last enemy slot (26) fighter 27 meets the first enemy (2) again.
+    /// A round without an ad break shows the HUD widgets 18 and 19 again.</summary>
     [Theory]
     [InlineData(2, true, 2, 3)]
     [InlineData(0, false, 26, 2)]
@@ -314,7 +314,7 @@ public class FightTests : GameTest
         Assert.True(result.star2.activeSelf && !result.star3.activeSelf && result.WatchWonDialogue.activeSelf);
     }
 
-    /// <summary>Issue 14 item 1: the knockout screen's match 3 is against enemy 3.</summary>
+    /// <summary>The knockout screen's match 3 is against enemy 3.</summary>
     [Fact]
     public void J24_KnockoutResult()
     {

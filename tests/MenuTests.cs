@@ -45,7 +45,7 @@ public class MenuTests : GameTest
         Assert.Empty(BannerView.live);
     }
 
-    /// <summary>Issue 9 item 5: FirstPlay is set to 1 whenever it is absent (fresh install, after clear
+    /// <summary>FirstPlay is set to 1 whenever it is absent (fresh install, after clear
     /// all), so the tutorial overlay shows; a later stage keeps it hidden.</summary>
     [Fact]
     public void FirstPlay_SetWhenAbsentSoTheTutorialShows()

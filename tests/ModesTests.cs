@@ -325,7 +325,7 @@ public class ModesTests : GameTest
         Assert.NotNull(Live("MainMenu(Clone)"));
     }
 
-    /// <summary>Issue 14 item 6: what the update menu sells also reaches the versus screen and player 1.</summary>
+    /// <summary>What the update menu sells also reaches the versus screen and player 1.</summary>
     [Fact]
     public void J34_UpdateMenu()
     {
