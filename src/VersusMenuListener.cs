@@ -227,20 +227,16 @@ public class VersusMenuListener : MonoBehaviour {
 
         Strength = ownGauge.fillAmount;
         // Percentages are truncated, so a fill of 0.999 shows "99%".
-        int num = (int)(Strength * 100);
-        PlayerPercentage.text = num.ToString() + "%";
+        PlayerPercentage.text = (int)(Strength * 100) + "%";
 
         Health = ownhealth.fillAmount;
-        int num1 = (int)(Health * 100);
-        PlayerHealthPercentage.text = num1.ToString() + "%";
+        PlayerHealthPercentage.text = (int)(Health * 100) + "%";
 
         Strength1 = enemyGauge.fillAmount;
-        int num2 = (int)(Strength1 * 100);
-        OpponentPercentage.text =  num2.ToString() + "%";
+        OpponentPercentage.text = (int)(Strength1 * 100) + "%";
 
         Health2 = enemyHealth.fillAmount;
-        int num3 = (int)(Health2 * 100);
-        OpponentHealthPercentage.text =   num3.ToString()  + "%";
+        OpponentHealthPercentage.text = (int)(Health2 * 100) + "%";
 
         // On the first play, the fighters, the versus image and the Fight button go under the
         // tutorial image so the overlay frames them.
@@ -336,7 +332,7 @@ public class VersusMenuListener : MonoBehaviour {
             PlayerPrefs.Save();
         }
         // The warm-up screen looks up both fighters by tag, so they must not be destroyed here.
-        object NextMatch = UnityEngine.Object.Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
+        UnityEngine.Object.Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
         Destroy(this.transform.root.gameObject);
     }
 	public void changeEnemyIndexUp()
@@ -387,8 +383,7 @@ public class VersusMenuListener : MonoBehaviour {
                     ownhealth.fillAmount = GameConstants.getHealth(GameConstants.getCurrentPlayer()) / 5000f;
 
                     Health = ownhealth.fillAmount;
-                    int num = (int)(Health * 100);
-                    PlayerHealthPercentage.text = num.ToString()  +"%";
+                    PlayerHealthPercentage.text = (int)(Health * 100) + "%";
 
 
                 }
@@ -443,8 +438,7 @@ public class VersusMenuListener : MonoBehaviour {
                     UnityEngine.Object.Instantiate(Resources.Load("SubMenus/AlertDialog"));
 
                     Strength = ownGauge.fillAmount;
-                    int num = (int)(Strength * 100);
-                    PlayerPercentage.text = num.ToString() +  "%";
+                    PlayerPercentage.text = (int)(Strength * 100) + "%";
 
                     Debug.Log(",,,,,,tttt,,,,,,,,,,,,"+Strength);
 
