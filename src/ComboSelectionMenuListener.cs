@@ -203,7 +203,7 @@ public class ComboSelectionMenuListener : MonoBehaviour
     {
         buttonNumber = int.Parse(buttonClicked.name);
 
-        GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/ComboShow"));
+        Instantiate(Resources.Load("Menus/ComboShow"));
         transform.root.gameObject.SetActive(false);
     }
 
@@ -228,7 +228,7 @@ public class ComboSelectionMenuListener : MonoBehaviour
         else
         {
             AlertDialogManager.descriptionText = "Not Enough Coins.";
-            GameObject tempObj = (GameObject)Instantiate(Resources.Load("SubMenus/AlertDialog"));
+            Instantiate(Resources.Load("SubMenus/AlertDialog"));
         }
     }
 
@@ -333,14 +333,14 @@ public class ComboSelectionMenuListener : MonoBehaviour
         }
         else if(UFE.gameMode == GameMode.MultiPlayerMode)
         {
-            GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/MultiplayerMenu"));
+            Instantiate(Resources.Load("Menus/MultiplayerMenu"));
             Destroy(this.transform.root.gameObject);
         
         }
        
         else
         {
-            GameObject tempObj = (GameObject)Instantiate(Resources.Load("SubMenus/VersusMenu"));
+            Instantiate(Resources.Load("SubMenus/VersusMenu"));
             Destroy(transform.root.gameObject);
         }
     }
@@ -365,41 +365,41 @@ public class ComboSelectionMenuListener : MonoBehaviour
             
              if(GameConstants.NestedgameMode ==  GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1)
              {
-                  GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
+                  Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
              }
             if (GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL2)
             {
-                GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
+                Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
             }
             if (GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL3)
             {
-                GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
+                Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
             }
             if (GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL4)
             {
-                GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
+                Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
             }
             if (GameConstants.NestedgameMode == GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL5)
             {
-                GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
+                Instantiate(Resources.Load("Menus/LevelsMenuGeneric"));
             }
         }
 
         else if (UFE.gameMode == GameMode.MultiEnimies)
         {
-            GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/GameModesMenu"));
+            Instantiate(Resources.Load("Menus/GameModesMenu"));
         }
 
         else if (UFE.gameMode == GameMode.RankMode)
         {
-            GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/RankLevelMenu"));
+            Instantiate(Resources.Load("Menus/RankLevelMenu"));
              Destroy(transform.root.gameObject);
 
         }
 
         else
         {
-            GameObject tempObj = (GameObject)Instantiate(Resources.Load("Menus/MainMenu"));
+            Instantiate(Resources.Load("Menus/MainMenu"));
             Destroy(transform.root.gameObject);
             
         }
@@ -456,9 +456,9 @@ public class ComboSelectionMenuListener : MonoBehaviour
             {
                 Debug.Log("Not CONNECTED... ");
                 AlertDialogManager.descriptionText = "Internet conection is Lost ";
-                GameObject tempObj = (GameObject)Instantiate(Resources.Load("SubMenus/AlertDialog"));
+                Instantiate(Resources.Load("SubMenus/AlertDialog"));
            
-                GameObject tempObj1 = (GameObject)Instantiate(Resources.Load("Menus/MainMenu"));
+                Instantiate(Resources.Load("Menus/MainMenu"));
                 Destroy(transform.root.gameObject);
             }
 

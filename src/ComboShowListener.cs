@@ -132,7 +132,7 @@ public class ComboShowListener : MonoBehaviour
         else
         {
             AlertDialogManager.descriptionText = "Not Enough Coins.";
-            GameObject tempObj = (GameObject)Instantiate(Resources.Load("SubMenus/AlertDialog"));
+            Instantiate(Resources.Load("SubMenus/AlertDialog"));
         }
     }
 
@@ -175,49 +175,43 @@ public class ComboShowListener : MonoBehaviour
 
         if(tempNo == 1)
         {
-            GameObject obj = particle[0];
-            GameObject obj1 =Instantiate(obj, instantiate_point.position, instantiate_point.localRotation);
+            Instantiate(particle[0], instantiate_point.position, instantiate_point.localRotation);
         }
         if (tempNo == 2)
         {
-            GameObject obj = particle[1];
             Vector3 tempvec = instantiate_point.position;
             tempvec.y = tempvec.y + 0.1f;
-            GameObject obj1 = Instantiate(obj, tempvec, Quaternion.identity);
+            Instantiate(particle[1], tempvec, Quaternion.identity);
         }
         if(tempNo == 3)
         {
-            GameObject obj = particle[2];
             Vector3 tempVec = instantiate_point.localPosition;
             Vector3 tempPosition = instantiate_point.position;
             tempPosition.x = tempPosition.x - 0.18f;
             tempVec.x = 60;
             tempVec.y = 90;
             Quaternion tempQuat = Quaternion.Euler(tempVec.x, tempVec.y, tempVec.z);
-            GameObject obj1 = Instantiate(obj, tempPosition, tempQuat);
+            Instantiate(particle[2], tempPosition, tempQuat);
         }
         if(tempNo == 4)
         {
-            GameObject obj = particle[3];
             Vector3 tempvec = instantiate_point.position;
             tempvec.x = tempvec.x - 0.1f;
-            GameObject obj1 = Instantiate(obj, tempvec, Quaternion.identity);
+            Instantiate(particle[3], tempvec, Quaternion.identity);
         }
         if (tempNo == 5)
         {
-            GameObject obj = particle[4];
             Vector3 tempvec = instantiate_point.position;
             tempvec.y = tempvec.y - 0.1f;
             tempvec.x = tempvec.x + 0.2f;
-            GameObject obj1 = Instantiate(obj, tempvec, Quaternion.Euler(180, 90, 0));
+            Instantiate(particle[4], tempvec, Quaternion.Euler(180, 90, 0));
         }
         if (tempNo == 6)
         {
-            GameObject obj = particle[5];
             Vector3 tempvec = instantiate_point.position;
             tempvec.y = tempvec.y - 0.1f;
             tempvec.x = tempvec.x - 0.1f;
-            GameObject obj1 = Instantiate(obj, tempvec, Quaternion.identity);
+            Instantiate(particle[5], tempvec, Quaternion.identity);
         }
     }
 

@@ -99,7 +99,6 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
     /// </summary>
     public IEnumerator INITSliders()
     {
-        GameObject UI = GameObject.FindGameObjectWithTag("UI");
         
 
         

@@ -214,7 +214,7 @@ public class LevelsMenuListener : MonoBehaviour {
 
 	public void Back()
 	{
-		GameObject uiScreen = Instantiate(Resources.Load ("Menus/WorldMapMenu")) as GameObject;
+		Instantiate(Resources.Load ("Menus/WorldMapMenu"));
 		Destroy(transform.root.gameObject);
 	}
 	/// <summary>
@@ -281,7 +281,7 @@ public class LevelsMenuListener : MonoBehaviour {
 				UFE.config.aiOptions.selectedDifficultyLevel = AIDifficultyLevel.Unreal;
 			}
 			MenuManager.state = MenuManager.MenuState.COMBO_SELECTION_MENU;
-			GameObject uiScreen = Instantiate(Resources.Load("Menus/ComboSelectionMenu")) as GameObject;
+			Instantiate(Resources.Load("Menus/ComboSelectionMenu"));
 
 			// Applies only to levels above 25 that are beyond the best recorded. Each call saves
 			// the old best plus one and keeps MapLevelNo in memory. Example: best 26, click 27, so
@@ -308,7 +308,7 @@ public class LevelsMenuListener : MonoBehaviour {
         }
 		else
         {    AlertDialogManager.descriptionText = "You can't unlock this item yet";
-			GameObject uiScreen = Instantiate(Resources.Load("SubMenus/AlertDialog")) as GameObject;
+			Instantiate(Resources.Load("SubMenus/AlertDialog"));
 
 		}
 
@@ -319,7 +319,7 @@ public class LevelsMenuListener : MonoBehaviour {
 	/// close buttons clear the subscriber.
 	/// </summary>
 	public void VideoButtonClick(){
-		GameObject uiScreen = Instantiate(Resources.Load("SubMenus/UnlockLevelDialog")) as GameObject;
+		Instantiate(Resources.Load("SubMenus/UnlockLevelDialog"));
 		CoinsVideoDialogManager.CoinsVideoDialogConfirmButtonClicked += () => GameConstants.LevelUnlockButton = true;
 	}
 
@@ -337,7 +337,7 @@ public class LevelsMenuListener : MonoBehaviour {
 		Debug.Log("Enemy Index="+GameConstants.MapLevelNo);
 		UFEBridgeScript.instance.selectMyPlayer ();
 		UFEBridgeScript.instance.InstantiateEnemy ();
-		GameObject uiScreen = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;
+		Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
 		Destroy(transform.root.gameObject);
 	} 
 }

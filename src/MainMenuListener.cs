@@ -207,7 +207,7 @@ public class MainMenuListener : MonoBehaviour {
 	    UFE.SetCPU(1, false);
 		UFE.SetCPU(2, true);
 		Debug.Log ("///////////////2");
-		GameObject uiScreen = Instantiate(Resources.Load("Menus/WorldMapMenu")) as GameObject;
+		Instantiate(Resources.Load("Menus/WorldMapMenu"));
 		Destroy(transform.root.gameObject);		
 	}
 
@@ -215,11 +215,11 @@ public class MainMenuListener : MonoBehaviour {
 	{
         if (BackgroundMusicController.instance.PlayerProfileMenu != null)
         {
-            GameObject uiScreen = Instantiate(BackgroundMusicController.instance.PlayerProfileMenu);
+            Instantiate(BackgroundMusicController.instance.PlayerProfileMenu);
         }
         else
         {
-            GameObject uiScreen = Instantiate(Resources.Load("Menus/PlayerProfileMenu")) as GameObject;
+            Instantiate(Resources.Load("Menus/PlayerProfileMenu"));
         }
 		Destroy(transform.root.gameObject);
 	}
@@ -291,17 +291,17 @@ public class MainMenuListener : MonoBehaviour {
         public void OnTournamentClicked()
         {
 
-            GameObject uiScreen = Instantiate(Resources.Load("Menus/GameModesMenu")) as GameObject;
+            Instantiate(Resources.Load("Menus/GameModesMenu"));
             Destroy(transform.root.gameObject);
         }
         public void PlayerCustomization()
         {
-            GameObject uiScreen = Instantiate(Resources.Load("Menus/PlayerCustomization")) as GameObject;
+            Instantiate(Resources.Load("Menus/PlayerCustomization"));
             Destroy(transform.root.gameObject);
         }
     public void RankModeSelection()
         {
-          GameObject uiScreen = Instantiate(Resources.Load("Menus/RankLevelMenu")) as GameObject;
+          Instantiate(Resources.Load("Menus/RankLevelMenu"));
           Destroy(transform.root.gameObject);
         }
         public GameObject MainButtons;
@@ -355,27 +355,27 @@ public class MainMenuListener : MonoBehaviour {
                         {
                             UnityEngine.Analytics.Analytics.CustomEvent("MultiplayerEntry");
                             UFE.gameMode = GameMode.MultiPlayerMode;
-                            GameObject uiScreen = Instantiate(Resources.Load("Menus/ComboSelectionMenu")) as GameObject;
+                            Instantiate(Resources.Load("Menus/ComboSelectionMenu"));
                             loadingBar.SetActive(false);
                             Destroy(transform.root.gameObject); 
                         }
                         else if (GameConstants.getUnlockedItems(GameConstants.WorldLevelGameMode.WORLDMAP_LEVEL1) < 2) 
                         {
                             AlertDialogManager.descriptionText = "Complete the First two levels of career mode ";
-                            GameObject uiScreen = Instantiate(Resources.Load("SubMenus/AlertDialog")) as GameObject;
+                            Instantiate(Resources.Load("SubMenus/AlertDialog"));
                             loadingBar.SetActive(false);
                         }
                         else if (GameConstants.getCoins() < 50 )
                         {
                             AlertDialogManager.descriptionText = "You need 50 Coins ";
-                            GameObject uiScreen = Instantiate(Resources.Load("SubMenus/AlertDialog")) as GameObject;
+                            Instantiate(Resources.Load("SubMenus/AlertDialog"));
                             loadingBar.SetActive(false);
                         }
                     }
 			} else {
 				Debug.Log ("Not CONNECTED... ");
 				AlertDialogManager.descriptionText = "Please connect to the internet ";
-				GameObject uiScreen = Instantiate(Resources.Load("SubMenus/AlertDialog")) as GameObject;
+				Instantiate(Resources.Load("SubMenus/AlertDialog"));
 				loadingBar.SetActive(false);
 			}
 		}));
