@@ -19,7 +19,7 @@ public class ComboShowListener : MonoBehaviour
     Animator animator;
     Animator animator2;
     AnimatorOverrideController overrideController;
-    int i;
+    int playerNumber;
     int j;
     public GameObject buyButton;
 
@@ -43,8 +43,8 @@ public class ComboShowListener : MonoBehaviour
             buyButton.SetActive(false);
         }
         
-        i = GameConstants.getCurrentPlayer() - 26;
-        Player = Instantiate(Resources.Load("Players/"+i)) as GameObject;
+        playerNumber = GameConstants.getCurrentPlayer() - 26;
+        Player = Instantiate(Resources.Load("Players/"+playerNumber)) as GameObject;
         j = 2;
 
         Player.transform.parent = PlayerPostion.transform;

@@ -111,9 +111,9 @@ public class MainMenuListener : MonoBehaviour {
         // The fighter prefab path is the current player id minus 26. Example: id 27 loads
         // "Players/1". If the prefab is missing, Resources.Load returns null and Instantiate
         // throws.
-        int i = (GameConstants.getCurrentPlayer() - 26);
+        int playerNumber = GameConstants.getCurrentPlayer() - 26;
 
-        Player = Instantiate(Resources.Load("Players/" + i)) as GameObject;
+        Player = Instantiate(Resources.Load("Players/" + playerNumber)) as GameObject;
         Player.transform.parent = PlayerPostion.transform;
         Player.transform.localPosition = new Vector3(0f, 0f, 0f);
         Player.transform.localScale = new Vector3(1800f, 1800f, 1800f);
@@ -138,9 +138,9 @@ public class MainMenuListener : MonoBehaviour {
             DisableAdButton.SetActive(false);
         }
 
-		for(int i1 = 0; i1 < HeaderMenuListener.Share.stages.Length; i1 ++)
+		for(int i = 0; i < HeaderMenuListener.Share.stages.Length; i ++)
 		{
-			HeaderMenuListener.Share.stages[i1].SetActive(false);
+			HeaderMenuListener.Share.stages[i].SetActive(false);
 		}
 
 
@@ -188,7 +188,6 @@ public class MainMenuListener : MonoBehaviour {
             PlayerPrefs.SetString("sliderValue", "false");
         }
 
-        Enalble = Enalble;
 		UFE.SetSoundFX(Enalble);
 		UFE.SetMusic(Enalble);
 		ControllerScript.toggleSoundOnOff(Enalble);
