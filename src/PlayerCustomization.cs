@@ -159,18 +159,17 @@ public class PlayerCustomization : MonoBehaviour {
     /// </summary>
     private void PointOnCurrent(ScrollRect ScrolRect, int CurrentItem, int ItemLenght, int Offsets)
     {
-        float a = CurrentItem, b = ItemLenght;
-        float c = a / b;
-        c--;
-        if (c < 0)
+        float position = (float)CurrentItem / ItemLenght;
+        position--;
+        if (position < 0)
         {
-            c = -c;
+            position = -position;
         }
-        if (c <= 0.25f)
+        if (position <= 0.25f)
         {
-            c = 0;
+            position = 0;
         }
-        ScrolRect.verticalNormalizedPosition = c;
+        ScrolRect.verticalNormalizedPosition = position;
     }
 
     void FixedUpdate()

@@ -75,9 +75,9 @@ public class PluginCallBacksManager : MonoBehaviour
                 else
                 {
                     // Counts one more watched ad for this character, e.g. 1 stored becomes 2.
-                    int x = GameConstants.getAddNumber("TotalAdds" + UserProfileData.Share.buttonNumber) + 1;
-                    Debug.Log("..............ADDelse" + UserProfileData.Share.buttonNumber + x);
-                    GameConstants.unlockItemADD("TotalAdds" + UserProfileData.Share.buttonNumber, x);
+                    int adCount = GameConstants.getAddNumber("TotalAdds" + UserProfileData.Share.buttonNumber) + 1;
+                    Debug.Log("..............ADDelse" + UserProfileData.Share.buttonNumber + adCount);
+                    GameConstants.unlockItemADD("TotalAdds" + UserProfileData.Share.buttonNumber, adCount);
                     WatchAddAlertDialogEditePlayer.Share.UpdateStatus();
                 }
                 GameConstants.CharacterUnlockButton = false;
