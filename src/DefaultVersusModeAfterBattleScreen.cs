@@ -106,18 +106,18 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
         yield return new WaitForSeconds(0f);
 		
 		
-		float fl = 0;
+		float fill = 0;
 		{
-            while (fl <= 1.01f)
+            while (fill <= 1.01f)
             {
-                SliderBar.value = fl;
+                SliderBar.value = fill;
                 yield return new WaitForSeconds(0.005f);
                 if (SliderBar.value >= 1f)
                 {
                     MainButtons.SetActive(true);
                     SliderBar.gameObject.SetActive(false);
                 }
-                fl += 0.01f;
+                fill += 0.01f;
             }
 			
 		}
@@ -154,7 +154,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
             {
 				instruction.text = "KNOCKED OUT";
 				KnockoutSummaryManager.descriptionText = "KNOCKED OUT !!!";
-                (instruction.gameObject.transform.parent.GetChild(0).gameObject).SetActive(false);
+                instruction.gameObject.transform.parent.GetChild(0).gameObject.SetActive(false);
                 coinLabel.text = "0";
                 Instantiate(Resources.Load("SubMenus/KnockoutEndSummary"));
                 nextBattleButton.SetActive(false);

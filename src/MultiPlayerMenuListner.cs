@@ -13,7 +13,7 @@ public class MultiPlayerMenuListner : MonoBehaviour
     public Image plyerAvatar;
     public Image opponentAvatar;
     int Timer;
-    float initialTime;
+    float elapsedTime;
     public GameObject PlayButton;
 
     public GameObject playerCoins;
@@ -39,7 +39,7 @@ public class MultiPlayerMenuListner : MonoBehaviour
         InvokeRepeating("AssignOpponent", 0, 0.3f);
         // Integer Random.Range excludes the upper bound, so the wait is 4 to 11 seconds.
         Timer = Random.Range(4, 12);
-        Debug.Log(initialTime + "...Timer ." + Timer);
+        Debug.Log(elapsedTime + "...Timer ." + Timer);
 
         if (GameObject.FindGameObjectWithTag("GameController") != null)
         {
@@ -58,10 +58,10 @@ public class MultiPlayerMenuListner : MonoBehaviour
         opponentAvatar.sprite = Resources.Load<Sprite>("CharacterAvatar/" +opponentIndex);
 
 
-        // initialTime grows in Update; the first tick after Timer seconds keeps the avatar now
+        // elapsedTime grows in Update; the first tick after Timer seconds keeps the avatar now
         // shown, e.g. Timer 5 stops on the tick near 5.1 s.
-        if (initialTime > (Timer)) {
-            Debug.Log(initialTime + "...Timer ." + opponentIndex);
+        if (elapsedTime > (Timer)) {
+            Debug.Log(elapsedTime + "...Timer ." + opponentIndex);
             GameConstants.enemyIndexUpdate = opponentIndex;
             PlayButton.SetActive(true);
             StartCoroutine(InternetCheck());
@@ -74,7 +74,7 @@ public class MultiPlayerMenuListner : MonoBehaviour
     }
     // Update is called once per frame
     void Update() {
-        initialTime += Time.deltaTime;
+        elapsedTime += Time.deltaTime;
     }
 
     public void FightButtonStart()
@@ -100,7 +100,7 @@ public class MultiPlayerMenuListner : MonoBehaviour
         GameConstants.PlayFirstTime = true;
         UFE.SetCPU(PlayerNum.Player1, false);
         UFE.SetCPU(PlayerNum.Player2, true);
-        Debug.Log(initialTime + "...Fight Start " + opponentIndex);
+        Debug.Log(elapsedTime + "...Fight Start " + opponentIndex);
         UFEBridgeScript.instance.enemyIndex = GameConstants.enemyIndexUpdate;
         UFEBridgeScript.instance.selectMyPlayer();
         UFEBridgeScript.instance.selectEnemy();

@@ -33,8 +33,8 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
     public GameObject LookAtTunnelPos2;
     public GameObject movePoint5, movePoint6;
     public GameObject PlayerWalkFace1;
-    private bool check1 = false;
-    private bool check2 = false;
+    private bool tunnelShot = false;
+    private bool fighterShot = false;
     private bool check3 = false;
     private bool check4 = false;
     private bool check5 = false;
@@ -121,7 +121,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
         Cam1.transform.position = StartTunnelPos.transform.position;
         TunnelPosition = LookAtTunnelPos2;
         Cam1.transform.rotation = Quaternion.Euler(0, 0, 0);
-        check1 = true;
+        tunnelShot = true;
        
 
         // The tunnel fly-through lasts 8 s before the first fighter shot.
@@ -133,8 +133,8 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
         // Stops Delay in case this is called before its 8 s wait ends.
         StopAllCoroutines();
         StopCoroutine("Delay");
-        check1 = false;
-        check2 = true;
+        tunnelShot = false;
+        fighterShot = true;
         player1.gameObject.SetActive(true);
         // The camera targets the head bone found by exact name. The search returns null if the rig
         // has no bone with that name.
@@ -172,23 +172,23 @@ public class WarmUpPlayersMenuListener : MonoBehaviour {
     }
 
     /// <summary>
-    /// The camera moves a fixed distance per physics step. During the fighter shots (check2) it
+    /// The camera moves a fixed distance per physics step. During the fighter shots it
     /// moves 1.5 times faster.
     /// </summary>
     void FixedUpdate()
     {
-        if (check1)
+        if (tunnelShot)
         {
             Cam1.transform.LookAt(TunnelPosition.transform);
-            float step2 = speed * Time.fixedDeltaTime;
-            Cam1.transform.position = Vector3.MoveTowards(Cam1.transform.position, EndTunnelPos.transform.position, step2 * 1);
+            float step = speed * Time.fixedDeltaTime;
+            Cam1.transform.position = Vector3.MoveTowards(Cam1.transform.position, EndTunnelPos.transform.position, step * 1);
 
         }
-        if (check2)
+        if (fighterShot)
         {
             Cam1.transform.LookAt(TunnelPosition.transform);
-            float step2 = speed * Time.fixedDeltaTime;
-            Cam1.transform.position = Vector3.MoveTowards(Cam1.transform.position, movePoint6.transform.position, step2 * 1.5f);
+            float step = speed * Time.fixedDeltaTime;
+            Cam1.transform.position = Vector3.MoveTowards(Cam1.transform.position, movePoint6.transform.position, step * 1.5f);
 
         }
     }
