@@ -94,9 +94,9 @@ public class AdtestingButtons : MonoBehaviour {
             AdConstants.currentState = AdConstants.States.OnGameOver;
             adcontrol.ShowAd(12);
         }
-        // The half-height state buttons start just under 0.4 of the height and step by 0.1: a
-        // 0.075 button plus a 0.025 gap.
-        Rect rect10 = new Rect(secondcolumnpos, 0.39999998f * Screen.height, sizex, sizey/2);
+        // The half-height state buttons start at 0.4 of the height and step by 0.1: a 0.075
+        // button plus a 0.025 gap.
+        Rect rect10 = new Rect(secondcolumnpos, 0.4f * Screen.height, sizex, sizey/2);
         if (GUI.Button(rect10, "MainMenu"))
         {
             AdConstants.currentState = AdConstants.States.OnMainMenu;
