@@ -50,7 +50,7 @@ public class LevelsMenuListener : MonoBehaviour {
 
             // Texts show only when the current player id minus 26 equals 1. MainMenuListener uses
             // the same offset to pick the fighter under Players.
-            if(((GameConstants.getCurrentPlayer() - 26)) == 1)
+            if(GameConstants.getCurrentPlayer() - 26 == 1)
             {
                 TutorialLevelText1.enabled = true;
                 TutorialLevelText2.enabled = true;

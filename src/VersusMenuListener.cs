@@ -98,7 +98,7 @@ public class VersusMenuListener : MonoBehaviour {
         levelNumber = 0;
         if (UFE.gameMode == GameMode.KnockoutMode)
         {
-            UFEBridgeScript.instance.enemyIndex = UFEBridgeScript.instance.enemyIndex;
+            // Knockout keeps the enemy that its screen chose.
 
         }
         else if (UFE.gameMode == GameMode.MapMode)
